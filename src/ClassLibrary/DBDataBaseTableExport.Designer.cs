@@ -1,0 +1,177 @@
+namespace ImagePro.ClassLibrary
+{
+    partial class DBDataBaseTableExport
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.txtDatabase = new System.Windows.Forms.TextBox();
+            this.btnServer = new System.Windows.Forms.Button();
+            this.btnTable = new System.Windows.Forms.Button();
+            this.cbxTableSelect = new System.Windows.Forms.ComboBox();
+            this.btnSavePath = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnSelectSavePath = new System.Windows.Forms.Button();
+            this.txtSavePath = new System.Windows.Forms.TextBox();
+            this.btnFileDelimiter = new System.Windows.Forms.Button();
+            this.txtFileDelimiter = new System.Windows.Forms.TextBox();
+            this.btnDBDatabaseFile = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // txtDatabase
+            // 
+            this.txtDatabase.Location = new System.Drawing.Point(180, 24);
+            this.txtDatabase.Name = "txtDatabase";
+            this.txtDatabase.Size = new System.Drawing.Size(297, 22);
+            this.txtDatabase.TabIndex = 0;
+            // 
+            // btnServer
+            // 
+            this.btnServer.Location = new System.Drawing.Point(51, 24);
+            this.btnServer.Name = "btnServer";
+            this.btnServer.Size = new System.Drawing.Size(94, 22);
+            this.btnServer.TabIndex = 1;
+            this.btnServer.Text = "資料庫名稱";
+            this.btnServer.UseVisualStyleBackColor = true;
+            // 
+            // btnTable
+            // 
+            this.btnTable.Location = new System.Drawing.Point(51, 64);
+            this.btnTable.Name = "btnTable";
+            this.btnTable.Size = new System.Drawing.Size(94, 22);
+            this.btnTable.TabIndex = 1;
+            this.btnTable.Text = "表單名稱";
+            this.btnTable.UseVisualStyleBackColor = true;
+            // 
+            // cbxTableSelect
+            // 
+            this.cbxTableSelect.AllowDrop = true;
+            this.cbxTableSelect.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbxTableSelect.FormattingEnabled = true;
+            this.cbxTableSelect.Location = new System.Drawing.Point(180, 66);
+            this.cbxTableSelect.Name = "cbxTableSelect";
+            this.cbxTableSelect.Size = new System.Drawing.Size(164, 20);
+            this.cbxTableSelect.TabIndex = 2;
+            // 
+            // btnSavePath
+            // 
+            this.btnSavePath.Location = new System.Drawing.Point(51, 105);
+            this.btnSavePath.Name = "btnSavePath";
+            this.btnSavePath.Size = new System.Drawing.Size(94, 22);
+            this.btnSavePath.TabIndex = 1;
+            this.btnSavePath.Text = "儲存目錄";
+            this.btnSavePath.UseVisualStyleBackColor = true;
+            // 
+            // btnOK
+            // 
+            this.btnOK.Location = new System.Drawing.Point(83, 161);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 37);
+            this.btnOK.TabIndex = 3;
+            this.btnOK.Text = "OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Location = new System.Drawing.Point(245, 161);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 37);
+            this.btnCancel.TabIndex = 3;
+            this.btnCancel.Text = "Exit";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // btnSelectSavePath
+            // 
+            this.btnSelectSavePath.Image = global::ImagePro.Properties.Resources._33_Open_32;
+            this.btnSelectSavePath.Location = new System.Drawing.Point(483, 105);
+            this.btnSelectSavePath.Name = "btnSelectSavePath";
+            this.btnSelectSavePath.Size = new System.Drawing.Size(30, 22);
+            this.btnSelectSavePath.TabIndex = 4;
+            this.btnSelectSavePath.UseVisualStyleBackColor = true;
+            this.btnSelectSavePath.Click += new System.EventHandler(this.btnSelectSavePath_Click);
+            // 
+            // txtSavePath
+            // 
+            this.txtSavePath.Enabled = false;
+            this.txtSavePath.Location = new System.Drawing.Point(180, 105);
+            this.txtSavePath.Name = "txtSavePath";
+            this.txtSavePath.Size = new System.Drawing.Size(297, 22);
+            this.txtSavePath.TabIndex = 0;
+            // 
+            // btnFileDelimiter
+            // 
+            this.btnFileDelimiter.Location = new System.Drawing.Point(383, 64);
+            this.btnFileDelimiter.Name = "btnFileDelimiter";
+            this.btnFileDelimiter.Size = new System.Drawing.Size(94, 22);
+            this.btnFileDelimiter.TabIndex = 1;
+            this.btnFileDelimiter.Text = "表單間隔符號";
+            this.btnFileDelimiter.UseVisualStyleBackColor = true;
+            // 
+            // txtFileDelimiter
+            // 
+            this.txtFileDelimiter.Location = new System.Drawing.Point(483, 64);
+            this.txtFileDelimiter.Name = "txtFileDelimiter";
+            this.txtFileDelimiter.Size = new System.Drawing.Size(30, 22);
+            this.txtFileDelimiter.TabIndex = 0;
+            // 
+            // btnDBDatabaseFile
+            // 
+            this.btnDBDatabaseFile.Image = global::ImagePro.Properties.Resources._33_Open_32;
+            this.btnDBDatabaseFile.Location = new System.Drawing.Point(483, 24);
+            this.btnDBDatabaseFile.Name = "btnDBDatabaseFile";
+            this.btnDBDatabaseFile.Size = new System.Drawing.Size(30, 22);
+            this.btnDBDatabaseFile.TabIndex = 5;
+            this.btnDBDatabaseFile.UseVisualStyleBackColor = true;
+            this.btnDBDatabaseFile.Click += new System.EventHandler(this.btnDBDatabaseFile_Click);
+            // 
+            // DBDataBaseTableExport
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(577, 214);
+            this.Controls.Add(this.btnDBDatabaseFile);
+            this.Controls.Add(this.btnSelectSavePath);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.cbxTableSelect);
+            this.Controls.Add(this.btnSavePath);
+            this.Controls.Add(this.btnFileDelimiter);
+            this.Controls.Add(this.btnTable);
+            this.Controls.Add(this.btnServer);
+            this.Controls.Add(this.txtFileDelimiter);
+            this.Controls.Add(this.txtSavePath);
+            this.Controls.Add(this.txtDatabase);
+            this.Name = "DBDataBaseTableExport";
+            this.Text = "DBDataBaseTableExport";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        private System.Windows.Forms.TextBox txtDatabase;
+        private System.Windows.Forms.Button btnServer;
+        private System.Windows.Forms.Button btnTable;
+        private System.Windows.Forms.ComboBox cbxTableSelect;
+        private System.Windows.Forms.Button btnSavePath;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Button btnCancel;
+        private System.Windows.Forms.Button btnSelectSavePath;
+        private System.Windows.Forms.TextBox txtSavePath;
+        private System.Windows.Forms.Button btnFileDelimiter;
+        private System.Windows.Forms.TextBox txtFileDelimiter;
+        private System.Windows.Forms.Button btnDBDatabaseFile;
+    }
+}
