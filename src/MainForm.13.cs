@@ -9,18 +9,13 @@ using System.Reflection;
 
 using System.Runtime.CompilerServices;
 
-using ImagePro.DMOBJECT;
-using SystemSettings;
+using static ImagePro.SystemSettings;
 using Ookii.Dialogs; //使用 Ookii.Dialogs ( to replace by Microsoft VistaFolderBrowserDialog)
 
 using MySql.Data;
 using MySql.Data.MySqlClient;
-using Emgu.CV;
-using Emgu.CV.Structure;
-using Emgu.CV.CvEnum;
 using System.IO;
 using Newtonsoft.Json;
-using ImagePro.XREADER;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -36,7 +31,6 @@ namespace ImagePro
     /// </summary>
     public partial class MainForm : Form
     {
-        string path;
 
         //---------------
         // SystemSetting

@@ -2,22 +2,17 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using System.Drawing;
 using System.Windows.Media;
 using System.Linq;
-using DTO;
 using ImagePro.ClassLibrary;
 
 namespace ImagePro
 {
     public partial class MainForm : Form
     {
-        public static int active_form_no = 1;
 
         // ## 繪圖資料
-        public static DrawArea[] Drawarea_List { get; set; }  // list
 
         private void PatientTableImport()
         {

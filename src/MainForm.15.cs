@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using ImagePro.ClassLibrary;
 using ImagePro.ClassLibrary.Aws;
 using ImagePro.Users;
-using ImagePro.Windows.Models;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.PowerPoint;

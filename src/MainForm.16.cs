@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using ImagePro.ClassGlobalVar;
 using System.Windows.Forms;
 using System.IO;
 using ImagePro;

@@ -32,15 +32,12 @@
 #define ForM_Main
 #define HasLogin
 
-using ComponentFactory.Krypton.Toolkit;
 using ExifLib;
 using ImagePro.Properties;
-using Microsoft.WindowsAPICodePack.Shell;
 using MySql.Data.MySqlClient;
 using MySql.Data.Types;
 using Ookii.Dialogs;
 using R4SmartClass;
-using com.mvcpacs;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Diagnostics.Eventing.Reader;
@@ -55,7 +52,6 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.Win32;
 using R4SmartClass;
 using ImagePro;
-using com.mvcpacs;
 
 
 namespace ImagePro

@@ -8,8 +8,6 @@ using System.Threading;
 using System.Net.Http;
 using System.Linq;
 using Microsoft.Win32;
-using Emgu.CV;
-using Emgu.CV.Structure;
 using DocToolkit;
 
 using R4SmartClass;
@@ -18,7 +16,6 @@ using MySql.Data.MySqlClient;
 using System.Windows.Media;
 using System.Security.AccessControl;
 using Dicom.Imaging;
-using Dicom.Imaging.Render;
 using Dicom;
 using Newtonsoft.Json;
 using System.Management;

@@ -18,8 +18,6 @@ using System.Threading;
 using System.IO;
 using System.Security.Principal;
 
-using Emgu.CV;
-using Emgu.CV.Structure;
 
 using System.Runtime.InteropServices.ComTypes;
 

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data;
-using SystemSettings;
+using static ImagePro.SystemSettings;
 using Ookii.Dialogs;
 using Dicom;
 using Microsoft.WindowsAPICodePack.Dialogs;

@@ -6,21 +6,15 @@ using System.IO;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.Management;
-using Amazon.S3;
-using Amazon.S3.Transfer;
 
 using System.Drawing.Imaging;
 
 using ExifLib;
-using ZXing;
 
-using Microsoft.WindowsAPICodePack;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 
 using R4SmartClass;
 using System.Management.Instrumentation;
-using Dicom.Media;
 using Ookii.Dialogs;
 using MySql.Data.MySqlClient;
 using System.Net.Http;
@@ -29,8 +23,6 @@ using Color = System.Drawing.Color;
 using System.Runtime.ExceptionServices;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
-using Emgu.CV;
-using Emgu.CV.Structure;
 using Microsoft.VisualBasic.Devices;
 using AxAcroPDFLib;
 using Rectangle = System.Drawing.Rectangle;
@@ -43,7 +35,6 @@ namespace ImagePro
         /// The dialog reads GlobalVar._transparence, not this field, so this field does not change
         /// what check_currentparameters shows.
         /// </summary>
-        private static int _transparence;
 
         /// <summary>
         /// Builds one dialog listing the startup arguments, every SystemSettings value and the

@@ -16,30 +16,18 @@ using Newtonsoft.Json;
 
 using Ookii.Dialogs; // #region 使用 Ookii.Dialogs
 
-using SystemCenter;
-using SystemSettings;
-using DrawingObjects;
-using DrawTools;
+using static ImagePro.SystemSettings;
 using DrawingPens;
 using DocToolkit;
-using DBConnector;
-using DrawingUtilities;
-using DrawMosaic;
-using Barcode;
-using PPT;
 
-using EventWave;  // 執行影像擷取程式
 using Microsoft.Win32;             //擋掉螢幕保護要用到的，用來增刪registry.
 using Microsoft.VisualBasic;       //有InputBox的Fuction
 using MySql.Data.MySqlClient;      //mysql connector
 using Microsoft.Office.Interop.PowerPoint; // ppt
-using EnumHelper;         // #region 使用 Enum 通常用來轉換名稱
 using log4net;            // Main Form 的log需要使用common.xmlconfiguration
 using R4SmartClass;       // #region 使用 Rockey4S
 using ClassLibrary;       // #region 使用 clsDirMag
 
-using static ImagePro.NativeMethods; // #region 使用遊標圖
-using static ImagePro.MagneticResonance;
 
 namespace ImagePro
 {		

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Data;
-using SystemParameters = ImagePro.SystemSettings.SystemParameters;
-using PhotoManagements = ImagePro.SystemSettings.PhotoManagements;
-using VideoManagements = ImagePro.SystemSettings.VideoManagements;
+using static ImagePro.SystemSettings;
 
 namespace ImagePro
 {

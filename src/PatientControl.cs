@@ -29,7 +29,7 @@ namespace ImagePro
         private List<Tuple<string, string, string>> imgTuple = new List<Tuple<string, string, string>>();
         public string folderPath = "";
         private int NumOfFiles;
-        private ClassLibrary.ImageFolder imgFolder = new ClassLibrary.ImageFolder();
+        private global::ClassLibrary.ImageFolder imgFolder = new global::ClassLibrary.ImageFolder();
         private List<PhotoFolder> tempFolders = new List<PhotoFolder>();
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using SystemSettings;
+using static ImagePro.SystemSettings;
 
 
 namespace ImagePro

@@ -12,7 +12,6 @@ using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Runtime.ConstrainedExecution;
 using System.Security.Policy;
-using Emgu.CV.Cuda;
 using ExifLib;
 using R4SmartClass;
 using System.Data;

@@ -1,9 +1,9 @@
-using ConfigHandler;
 using ImagePro.Properties;
 using ImagePro.Users;
+using ProgressEventArgs = ImagePro.Users.ProgressEventArgs;
 using log4net;
 using MySql.Data.MySqlClient;
-using SystemSettings;
+using static ImagePro.SystemSettings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using Dicom;
 using Dicom.Imaging;
 using ExifLib;
 using ImagePro;
-using ImagePro.Temp;
 using Ookii.Dialogs;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using R4SClass;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Reflection;
