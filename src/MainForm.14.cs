@@ -288,7 +288,9 @@ namespace ImagePro
                 // Uses the shared connection as it is. The command runs only if that connection is
                 // already open.
                 System.Data.SqlClient.SqlConnection conn = GlobalVar.sqlDataAccess._Connection;
-                System.Data.SqlClient.SqlCommand cmdcommand = new System.Data.SqlClient.SqlCommand(sqlupdate, conn);
+                // SQLite: the update runs on its own connection to the database file.
+                System.Data.SQLite.SQLiteConnection liteconn = SystemSettings.SystemParameters.DATABASETYPE == "SQLITE" ? new System.Data.SQLite.SQLiteConnection(GlobalVar.sqlDataAccess.GetConnectionString()).OpenAndReturn() : null;
+                dynamic cmdcommand = liteconn != null ? (dynamic)new System.Data.SQLite.SQLiteCommand(sqlupdate, liteconn) : new System.Data.SqlClient.SqlCommand(sqlupdate, conn);
 
                 cmdcommand.Parameters.Clear();
 
@@ -305,7 +307,9 @@ namespace ImagePro
 
                 // True only when a row with this CHART_ID existed and was updated. A missing row
                 // returns false without inserting.
-                if (cmdcommand.ExecuteNonQuery() > 0)
+                int updated = cmdcommand.ExecuteNonQuery();
+                liteconn?.Dispose();
+                if (updated > 0)
                 {
                     return true;
                 }
@@ -860,6 +864,8 @@ String TEL_OFFICE = "", String CMEMO = "", String ADDRESS = "")
             // (yyyyMMdd_HHmmss) and ".xls" appended. Repeated conversions therefore never
             // overwrite each other.
             string filename = dbfFileName + DateTime.Now.ToString("(yyyyMMdd_HHmmss)") + ".xls";
+            // Mono has no OLE DB: its OleDbConnection throws, also later from its finalizer, which ends the process.
+            if (Type.GetType("Mono.Runtime") != null) { FlexibleMessageBox.Show("Error connecting database: OLE DB provider VFPOLEDB.1 is not available"); return; }
 
             using (System.Data.OleDb.OleDbConnection myConn = new System.Data.OleDb.OleDbConnection(connString))
             {

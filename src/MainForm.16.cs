@@ -329,7 +329,7 @@ namespace ImagePro
 
                     transIndo = true;
                     transFileName = filename;
-                    screenshot.Save(folderPath + "\\" + filename + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                    screenshot.Save(folderPath + Path.DirectorySeparatorChar + filename + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                     // Every map_type except 1 takes this path, but cropping and merging happen
                     // only for 2 and -2. Other values save just the full screenshot and the
                     // message.
@@ -337,11 +337,11 @@ namespace ImagePro
                     {
                         if (viewImageA != null)
                         {
-                            viewImageA.Save(folderPath + "\\" + filename + "_A.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                            viewImageA.Save(folderPath + Path.DirectorySeparatorChar + filename + "_A.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         if (viewImageB != null)
                         {
-                            viewImageB.Save(folderPath + "\\" + filename + "_B.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                            viewImageB.Save(folderPath + Path.DirectorySeparatorChar + filename + "_B.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         FlexibleMessageBox.Show(GlobalVar.get_msg("儲存圖形檔到") + " " + folderPath);
 
@@ -353,7 +353,7 @@ namespace ImagePro
                         if (map_type == 2)
                         {
 
-                            Bitmap image = new Bitmap(folderPath + "\\" + filename + "_A.jpg");
+                            Bitmap image = new Bitmap(folderPath + Path.DirectorySeparatorChar + filename + "_A.jpg");
                             //裁切的X座標
                             int image_left = 4;
                             //裁切的Y座標
@@ -373,7 +373,7 @@ namespace ImagePro
                                 g.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
                             }
 
-                            string savePath = folderPath + "\\" + filename + "_A-Fixed.jpg";
+                            string savePath = folderPath + Path.DirectorySeparatorChar + filename + "_A-Fixed.jpg";
                             //存檔
                             bImage.Save(savePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
@@ -381,7 +381,7 @@ namespace ImagePro
 
 
 
-                            image = new Bitmap(folderPath + "\\" + filename + "_B.jpg");
+                            image = new Bitmap(folderPath + Path.DirectorySeparatorChar + filename + "_B.jpg");
                             //裁切的X座標
                             image_left = 4;
                             //裁切的Y座標
@@ -401,7 +401,7 @@ namespace ImagePro
                                 g.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
                             }
 
-                            savePath = folderPath + "\\" + filename + "_B-Fixed.jpg";
+                            savePath = folderPath + Path.DirectorySeparatorChar + filename + "_B-Fixed.jpg";
                             //存檔
                             bImage.Save(savePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
@@ -411,8 +411,8 @@ namespace ImagePro
 
 
                             #region 第一張圖合併
-                            string imagePath_A = folderPath + "\\" + filename + "_A-Fixed.jpg";
-                            string imagePath_B = folderPath + "\\" + filename + "_B-Fixed.jpg";
+                            string imagePath_A = folderPath + Path.DirectorySeparatorChar + filename + "_A-Fixed.jpg";
+                            string imagePath_B = folderPath + Path.DirectorySeparatorChar + filename + "_B-Fixed.jpg";
                             string imagePath_merge = "";
 
                             // 讀取兩張圖片
@@ -443,7 +443,7 @@ namespace ImagePro
                             }
 
                             // 保存合併後的圖片
-                            imagePath_merge = folderPath + "\\" + filename + "_Merge-Fixed.jpg";
+                            imagePath_merge = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-Fixed.jpg";
                             mergedImage.Save(imagePath_merge, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                             // 釋放資源
@@ -456,13 +456,12 @@ namespace ImagePro
 
                             #region 圖片AB合併加上A+D&D+A
                             //建立IMAGE OBJECT
-                            string imagePath_ad = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\ad_image\\ad.jpg";
+                            string imagePath_ad = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ad_image", "ad.jpg");
 
 
-                            // The banner is read from ad_image\ad.jpg beside the executable. Only
-                            // ObjectDisposedException is caught below, so a missing or unreadable
-                            // banner, or a failed write, propagates out of the handler.
-                            string imagePathAD = folderPath + "\\" + filename + "_Merge-Fixed.jpg";
+                            // The banner is read from ad_image\ad.jpg beside the executable. A missing
+                            // or unreadable banner ends the saving in the catch below.
+                            string imagePathAD = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-Fixed.jpg";
                             Image imgA = System.Drawing.Image.FromFile(imagePath_ad);
                             Image imgB = System.Drawing.Image.FromFile(imagePathAD);
                             // 计算拼接后图像的高度
@@ -530,7 +529,7 @@ namespace ImagePro
                             }
 
                             // 保存合併后的图像
-                            imagePathAD = folderPath + "\\" + filename + "_Merge-AD-Fixed.jpg";
+                            imagePathAD = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-AD-Fixed.jpg";
                             // In this branch the banner image is written only when the PPT type is
                             // "1". The top-and-bottom branch always writes it.
                             if (cmbPPTTYPE.Text == "1")
@@ -557,7 +556,7 @@ namespace ImagePro
                             // Top and bottom: each half loses 12 pixels on the left and right and
                             // 3 on the top and bottom, so a 1000x300 half becomes 976x294. The
                             // second half reuses the same margins.
-                            Bitmap image = new Bitmap(folderPath + "\\" + filename + "_A.jpg");
+                            Bitmap image = new Bitmap(folderPath + Path.DirectorySeparatorChar + filename + "_A.jpg");
                             //裁切的X座標
                             int image_left = 12;
                             //裁切的Y座標
@@ -577,12 +576,12 @@ namespace ImagePro
                                 g.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
                             }
 
-                            string savePath = folderPath + "\\" + filename + "_A-Fixed.jpg";
+                            string savePath = folderPath + Path.DirectorySeparatorChar + filename + "_A-Fixed.jpg";
                             //存檔
                             bImage.Save(savePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
 
-                            image = new Bitmap(folderPath + "\\" + filename + "_B.jpg");
+                            image = new Bitmap(folderPath + Path.DirectorySeparatorChar + filename + "_B.jpg");
 
                             image_width = image.Width - image_left - image_right;
                             image_height = image.Height - image_top - image_buttom;
@@ -596,7 +595,7 @@ namespace ImagePro
                                 g.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
                             }
 
-                            savePath = folderPath + "\\" + filename + "_B-Fixed.jpg";
+                            savePath = folderPath + Path.DirectorySeparatorChar + filename + "_B-Fixed.jpg";
                             //存檔
                             bImage.Save(savePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
@@ -606,8 +605,8 @@ namespace ImagePro
 
 
                             #region 上下兩張圖合併
-                            string imagePath_A = folderPath + "\\" + filename + "_A-Fixed.jpg";
-                            string imagePath_B = folderPath + "\\" + filename + "_B-Fixed.jpg";
+                            string imagePath_A = folderPath + Path.DirectorySeparatorChar + filename + "_A-Fixed.jpg";
+                            string imagePath_B = folderPath + Path.DirectorySeparatorChar + filename + "_B-Fixed.jpg";
 
                             // 讀取兩張圖片
                             Bitmap image1 = new Bitmap(imagePath_A);
@@ -634,7 +633,7 @@ namespace ImagePro
                             }
 
                             // 保存合併後的圖片
-                            string imagePath_merge = folderPath + "\\" + filename + "_Merge-Fixed.jpg";
+                            string imagePath_merge = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-Fixed.jpg";
                             mergedImage.Save(imagePath_merge, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                             // 釋放資源
@@ -645,9 +644,9 @@ namespace ImagePro
 
 
                             #region 圖片AB合併加上A+D&D+A
-                            string imagePath_ad = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\ad_image\\ad.jpg";
+                            string imagePath_ad = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ad_image", "ad.jpg");
 
-                            string imagePathAD = folderPath + "\\" + filename + "_Merge-Fixed.jpg";
+                            string imagePathAD = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-Fixed.jpg";
                             Image imgA = System.Drawing.Image.FromFile(imagePath_ad);
                             Image imgB = System.Drawing.Image.FromFile(imagePathAD);
                             // 计算拼接后图像的高度
@@ -691,7 +690,7 @@ namespace ImagePro
                             }
 
                             // 保存合併后的图像
-                            imagePathAD = folderPath + "\\" + filename + "_Merge-AD-Fixed.jpg";
+                            imagePathAD = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-AD-Fixed.jpg";
                             bm.Save(imagePathAD, System.Drawing.Imaging.ImageFormat.Jpeg);
 
 
@@ -709,14 +708,14 @@ namespace ImagePro
                     }
                     else
                     {
-                        FlexibleMessageBox.Show(GlobalVar.get_msg("儲存圖形檔到") + folderPath + "\\" + filename + ".jpg");
+                        FlexibleMessageBox.Show(GlobalVar.get_msg("儲存圖形檔到") + folderPath + Path.DirectorySeparatorChar + filename + ".jpg");
                     }
                 }
 
 
                 fdb.Dispose();
             }
-            catch (ObjectDisposedException ode)
+            catch (Exception ode)
             {
                 Console.WriteLine("Caught: {0}", ode.Message);
             }
@@ -744,14 +743,14 @@ namespace ImagePro
 
             // transFileName stays empty when the dialog was cancelled. transIndo keeps these paths
             // from being used in that case.
-            String transpath_A = folderPath + "\\" + transFileName + "_A.jpg";
-            String transpath_B = folderPath + "\\" + transFileName + "_B.jpg";
-            String transpath_Merge = folderPath + "\\" + transFileName + ".jpg";
+            String transpath_A = folderPath + Path.DirectorySeparatorChar + transFileName + "_A.jpg";
+            String transpath_B = folderPath + Path.DirectorySeparatorChar + transFileName + "_B.jpg";
+            String transpath_Merge = folderPath + Path.DirectorySeparatorChar + transFileName + ".jpg";
 
-            // Runs whenever a file was written, for every map_type. It removes the two raw halves
+            // Runs when a file was written in a split view (a single pane keeps its one file). It removes the two raw halves
             // and the full-panel screenshot; the -Fixed, Merge and Merge-AD files stay. Any
             // failure to delete is swallowed.
-            if (transIndo)
+            if (transIndo && map_type != 1)
             {
                 try
                 {

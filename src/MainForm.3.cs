@@ -20,6 +20,7 @@ using System.Security.Principal;
 
 
 using System.Runtime.InteropServices.ComTypes;
+using ImagePro.ClassLibrary.Aws;
 
 namespace ImagePro
 {

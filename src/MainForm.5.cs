@@ -367,7 +367,7 @@ namespace ImagePro
                 Console.WriteLine("Caught: {0}", ex.Message);
             }
             // 啟動PowerPoint應用程序   
-            Microsoft.Office.Interop.PowerPoint.Application pptApplication = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("{91493441-5A91-11CF-8700-00AA0060263B}")));
+            Microsoft.Office.Interop.PowerPoint.Application pptApplication = new Microsoft.Office.Interop.PowerPoint.Application();
             try
             {
                 // The presentation is kept in a field and reused, so each click adds a slide to

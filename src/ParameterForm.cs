@@ -319,7 +319,7 @@ namespace ImagePro
             if (grdGroups.Rows.Count > 0)
             {
                 if (grdGroups.CurrentCell == null)
-                    grdGroups.CurrentCell = grdGroups.Rows[0].Cells[1];
+                    grdGroups.CurrentCell = grdGroups.Rows[0].Cells[0];
 
                 // First and Previous are enabled on any row after the first.
                 if (grdGroups.CurrentCell.RowIndex > 0)

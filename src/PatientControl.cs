@@ -176,7 +176,7 @@ namespace ImagePro
                 int max = 0;
                 for (int i = 0; i < directories.Length; i++)
                 {
-                    int currCount = directories[i].Length - directories[i].Replace("\\", "").Length;
+                    int currCount = directories[i].Length - directories[i].Replace(Path.DirectorySeparatorChar.ToString(), "").Length;
                     // Only the last name segment is tested, so folders nested below a "pro" or
                     // "dtl" folder still count toward the maximum.
                     if (Path.GetFileName(directories[i]).ToString().ToLower() == "pro" || Path.GetFileName(directories[i]).ToLower() == "dtl")
@@ -204,7 +204,7 @@ namespace ImagePro
             {
                 // Depth is the number of backslashes, so "D:\P\A" gives 2. A trailing backslash
                 // counts as one more.
-                int count = path.Length - path.Replace("\\", "").Length;
+                int count = path.Length - path.Replace(Path.DirectorySeparatorChar.ToString(), "").Length;
                 return count;
             }
             catch (Exception ex)
@@ -761,7 +761,7 @@ namespace ImagePro
             string[] arrList = Directory.GetDirectories(path);
             foreach (string s in arrList)
             {
-                string[] paths = s.Split(new char[] { '\\' });
+                string[] paths = s.Split(new char[] { '\\', Path.DirectorySeparatorChar });
 
                 PhotoFolder pt = new PhotoFolder();
                 pt.Path = s;

@@ -87,7 +87,7 @@ namespace ImagePro
 
             if (SystemSettings.SystemParameters.DATABASETYPE == "SQLITE")
             {
-                connect_string = @"Data Source=" + SQLITE_FILE + ";Version=3;Password=" + SystemSettings.SystemParameters.SQLITEPASSWORD + ";New=False;Compress=True;";
+                connect_string = @"Data Source=" + GlobalVar.UnixPath(SQLITE_FILE) + ";Version=3;" + (SystemSettings.SystemParameters.SQLITEPASSWORD != "" ? "Password=" + SystemSettings.SystemParameters.SQLITEPASSWORD + ";" : "") + "New=False;Compress=True;";
             }
             else
             {
@@ -649,7 +649,7 @@ namespace ImagePro
 
             try
             {
-                using (SQLiteConnection conn = new SQLiteConnection(connect_string))
+                using (SQLiteConnection conn = new SQLiteConnection(GlobalVar.UnixPath(connect_string)))
                 {
                     conn.Open();
                     SQLiteDataAdapter mAdapter = new SQLiteDataAdapter(sSQL, conn);
@@ -824,7 +824,7 @@ namespace ImagePro
         {
             Program.TRACKA("UpdateCONTROL_ID");
             String SqlCommand;
-            SqlCommand = "UPDATE CONTROL SET CCODE=@CCODE, CNAME=@CNAME, CPASS=@CPASS" +
+            SqlCommand = "UPDATE CONTROL_ID SET CCODE=@CCODE, CNAME=@CNAME, CPASS=@CPASS" +
                 " WHERE CNAME=@CNAME";
             try
             {

@@ -118,7 +118,7 @@ namespace ImagePro.ClassLibrary
                             {
                                 try
                                 {
-                                    using (SQLiteConnection conn = new SQLiteConnection(connectionString))
+                                    using (SQLiteConnection conn = new SQLiteConnection(GlobalVar.UnixPath(connectionString)))
                                     {
                                         conn.Open();
                                         string quotedTable = "\"" + tablename.Replace("\"", "\"\"") + "\"";

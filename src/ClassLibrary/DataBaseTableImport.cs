@@ -53,7 +53,7 @@ namespace ImagePro.ClassLibrary
                 {
                     DataTable dt;
                     DataRow dr;
-                    Excel.Application excel = (Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    Excel.Application excel = new Excel.Application();
 
                     if (excel == null)
                     {

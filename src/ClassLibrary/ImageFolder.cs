@@ -400,17 +400,17 @@ namespace ClassLibrary
                 {
                     using (FileStream fileStream = new FileStream(fInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
-                        System.Windows.Media.Imaging.BitmapMetadata metadata = (System.Windows.Media.Imaging.BitmapMetadata)BitmapFrame.Create(fileStream).Metadata;
+                        string dateTaken = DateTaken(fileStream);
                         // Falls back to the last write date when the file carries no taken-date
                         // metadata. Decoder errors take the same fallback in the catch below.
-                        if (metadata == null || metadata.DateTaken == null || metadata.DateTaken == "")
+                        if (string.IsNullOrEmpty(dateTaken))
                         {
                             var fileTime = System.IO.File.GetLastWriteTime(fInfo.FullName).Date;
                             takePicDate = fileTime.ToString(@"yyyy/MM/dd HH:mm:ss", new CultureInfo("en-US"));
                         }
                         else
                         {
-                            takePicDate = metadata.DateTaken;
+                            takePicDate = dateTaken;
                         }
                     }
                 }
@@ -426,6 +426,14 @@ namespace ClassLibrary
             }
         }
 
+        // The WPF reader (PresentationCore, which Mono lacks) is kept apart, so that a failure to
+        // load it reaches the callers' catch and they take the file date.
+        private static string DateTaken(FileStream fileStream)
+        {
+            BitmapMetadata metadata = (BitmapMetadata)BitmapFrame.Create(fileStream).Metadata;
+            return metadata == null ? null : metadata.DateTaken;
+        }
+
         public string GetTakePicDate(string file)
         {
             FileInfo fInfo = new FileInfo(file);
@@ -435,8 +443,8 @@ namespace ClassLibrary
             {
                 using (FileStream fileStream = new FileStream(fInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
-                    System.Windows.Media.Imaging.BitmapMetadata metadata = (System.Windows.Media.Imaging.BitmapMetadata)BitmapFrame.Create(fileStream).Metadata;
-                    if (metadata == null || metadata.DateTaken == null || metadata.DateTaken == "")
+                    string dateTaken = DateTaken(fileStream);
+                    if (string.IsNullOrEmpty(dateTaken))
                     {
                         var fileTime = System.IO.File.GetLastWriteTime(fInfo.FullName).Date;
                         takePicDate = fileTime.ToString(@"yyyy/MM/dd", new CultureInfo("en-US")).Substring(0, 10);
@@ -445,7 +453,7 @@ namespace ClassLibrary
                     {
                         // Takes the first 10 characters of the metadata string as the date; a
                         // shorter string throws and falls to the catch.
-                        takePicDate = metadata.DateTaken.Substring(0, 10);
+                        takePicDate = dateTaken.Substring(0, 10);
                     }
                 }
                 return takePicDate;

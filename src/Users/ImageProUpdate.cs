@@ -118,8 +118,7 @@ namespace ImagePro.Users
         {
             try
             {
-                Shell32.Shell shell = (Shell32.Shell)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid
-                ("13709620-C279-11CE-A49E-444553540000")));
+                Shell32.Shell shell = new Shell32.Shell();
                 string file = path + "\\" + name + ".lnk";
                 if (File.Exists(file))
                     File.Delete(file);

@@ -1,0 +1,97 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using ClassLibrary;
+using ImagePro;
+using Xunit;
+
+public class StartTests : IDisposable
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "ImageProStart_" + Guid.NewGuid().ToString("N"));
+    private readonly SystemParameter system = SystemSettings.SystemParameters;
+    private readonly PhotoManagement photo = SystemSettings.PhotoManagements;
+    private readonly VideoManagement video = SystemSettings.VideoManagements;
+
+    public StartTests()
+    {
+        Directory.CreateDirectory(folder);
+        // The start reads the settings into the shared settings objects: fresh ones, put back afterwards.
+        SystemSettings.SystemParameters = new SystemParameter();
+        SystemSettings.PhotoManagements = new PhotoManagement();
+        SystemSettings.VideoManagements = new VideoManagement();
+    }
+
+    public void Dispose()
+    {
+        GlobalVar.sqlDataAccess.Diconnection();
+        SystemSettings.SystemParameters = system;
+        SystemSettings.PhotoManagements = photo;
+        SystemSettings.VideoManagements = video;
+        try { Directory.Delete(folder, true); } catch (IOException) { }
+    }
+
+    [Fact]
+    public void Start_NewFolder_CreatesDatabase_SecondStartFindsItAndLoadsSETUP()
+    {
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CONFIG.ini"), Path.Combine(folder, "CONFIG.ini"));
+
+        Assert.True(ConfigForm.Start(folder));
+
+        Assert.Equal("SQLITE", SystemSettings.SystemParameters.DATABASETYPE);
+        Assert.Equal(folder, SystemSettings.SystemParameters.SERVERPATH);
+        Assert.True(File.Exists(Path.Combine(folder, "WelbeNo.db")));
+        DataTable tables = GlobalVar.sqlDataAccess.Query("SELECT name FROM sqlite_master WHERE type='table'");
+        var names = tables.Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToList();
+        foreach (string t in new[] { "SETUP", "EMPLOYEE", "LOGINLIST", "LOGINDATA", "ZIPLOG", "PATIENT", "PIC_INDEX", "PIC_DATA", "ID_MARK", "ID_MARKITEM" })
+            Assert.Contains(t, names);
+        Assert.Equal("admin", GlobalVar.sqlDataAccess.QueryEmployee().Rows[0]["EMP_NO"].ToString());
+
+        Assert.True(GlobalVar.sqlDataAccess.Execute("INSERT INTO SETUP (GROUP_ID, CNAME, DATA) VALUES ('imgpro_System', 'KEEPLOGDAYS', '7')"));
+        GlobalVar.sqlDataAccess.Diconnection();
+        SystemSettings.SystemParameters = new SystemParameter();
+
+        Assert.True(ConfigForm.Start(folder));
+        Assert.Equal("7", SystemSettings.SystemParameters.KEEPLOGDAYS);
+        Assert.Single(GlobalVar.sqlDataAccess.QueryEmployee().Rows.Cast<DataRow>());
+    }
+
+    [Fact]
+    public void Start_SettingFileNamesItsDatabaseFolder()
+    {
+        string dbFolder = Path.Combine(folder, "db");
+        Directory.CreateDirectory(dbFolder);
+        File.WriteAllText(Path.Combine(folder, "CONFIG.ini"),
+            "[imgpro_System]\r\nDATABASETYPE=SQLITE\r\nSERVERPATH=" + dbFolder + "\r\nDATABASE=Clinic\r\n\r\n[imgpro_Photo]\r\nPhotoSavePath=" + folder + "\r\n", Encoding.Unicode);
+
+        Assert.True(ConfigForm.Start(folder));
+
+        Assert.True(File.Exists(Path.Combine(dbFolder, "Clinic.db")));
+        Assert.Equal(folder, SystemSettings.PhotoManagements.PhotoSavePath);
+    }
+
+    [Fact]
+    public void IniStandIn_WritesAndReadsBack()
+    {
+        string file = folder + @"\test.ini";
+        var ini = new clsINI();
+        ini.IniWriteValue("imgpro_System", "DATABASE", "診所", file);
+        ini.IniWriteValue("imgpro_Photo", "PhotoSavePath", @"D:\photo", file);
+        ini.IniWriteValue("imgpro_System", "PORT", "1433", file);
+        ini.IniWriteValue("imgpro_System", "DATABASE", "Clinic2", file);
+
+        Assert.Equal("Clinic2", ini.IniReadValue("IMGPRO_SYSTEM", "database", file));
+        Assert.Equal(@"D:\photo", ini.IniReadValue("imgpro_Photo", "PhotoSavePath", file));
+        Assert.Equal("", ini.IniReadValue("imgpro_Photo", "NoSuchKey", file));
+        Assert.Equal(new[] { "DATABASE", "PORT" }, ini.GetKeys(file, "imgpro_System"));
+        Assert.Equal(new[] { "Clinic2", "1433" }, ini.GetValues(file, "imgpro_System"));
+
+        // A UTF-16 file, as the settings export writes it, keeps its encoding when a value changes.
+        string unicode = Path.Combine(folder, "unicode.ini");
+        File.WriteAllText(unicode, "[imgpro_System]\r\nPPT_TEXT=手術前手術後\r\n", Encoding.Unicode);
+        ini.IniWriteValue("imgpro_System", "MARQUEE", "歡迎", unicode);
+        Assert.Equal("手術前手術後", ini.IniReadValue("imgpro_System", "PPT_TEXT", unicode));
+        Assert.Equal("[imgpro_System]\r\nPPT_TEXT=手術前手術後\r\nMARQUEE=歡迎\r\n", File.ReadAllText(unicode, Encoding.Unicode));
+    }
+}
