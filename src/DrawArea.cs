@@ -275,6 +275,7 @@ namespace ImagePro
                     frameKey = key;
                 }
                 e.Graphics.DrawImageUnscaled(frameCache, 0, 0);
+                base.OnPaint(e);
             }
             catch (Exception ex)
             {
@@ -342,8 +343,11 @@ namespace ImagePro
             base.OnMouseDown(e);
             try
             {
-                if (Owner != null && Tag is int)
+                if (Owner != null && Tag is int && MainForm.active_form_no != (int)Tag + 1)
+                {
                     MainForm.active_form_no = (int)Tag + 1;
+                    Owner.active_page_show();
+                }
                 undoManager.BeforeChange(layers[layers.ActiveLayerIndex].Graphics);
                 // In pan mode a drag moves the view, unless it starts on a mark (then the pointer works).
                 if (e.Button == MouseButtons.Left && IsPanMode && activeTool == DrawToolType.Pointer &&

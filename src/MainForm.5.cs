@@ -16,7 +16,7 @@ namespace ImagePro
     {
         private void tsbPPT_Click(object sender, EventArgs e)
         {            
-            string pptFilePath = Path.GetDirectoryName(Application.ExecutablePath) + "\\temp\\imagepro_ppt.jpg";
+            string pptFilePath = GlobalVar.UnixPath(Path.GetDirectoryName(Application.ExecutablePath) + "\\temp\\imagepro_ppt.jpg");
             try
             {
                 GlobalVar.ppt_on=true;
@@ -83,15 +83,15 @@ namespace ImagePro
                     string imageprofilename = "Imagepro";                    
                     if (leftHalf != null)
                     {
-                        leftHalf.Save(tempDirectory + "\\" + imageprofilename + "_A.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                        leftHalf.Save(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     if (rightHalf != null)
                     {
-                        rightHalf.Save(tempDirectory + "\\" + imageprofilename + "_B.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                        rightHalf.Save(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     if (map_type == 2)
                     {
-                        Bitmap originalImage = new Bitmap(tempDirectory + "\\" + imageprofilename + "_A.jpg");
+                        Bitmap originalImage = new Bitmap(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A.jpg"));
                         // Trims 4 pixels left and right and 3 top and bottom from each half before
                         // joining. A 600x800 half becomes 592x794.
                         int newX = 4, newY = 3, fixWidth = 4, fixHeight = 3;
@@ -105,10 +105,10 @@ namespace ImagePro
                             Rectangle destRect = new Rectangle(0, 0, newWidth, newHeight);
                             g1.DrawImage(originalImage, destRect, sourceRect, GraphicsUnit.Pixel);
                         }                        
-                        string filenamePath_A_fixed = tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg";
+                        string filenamePath_A_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg");
                         croppedImage.Save(filenamePath_A_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
 
-                        originalImage = new Bitmap(tempDirectory + "\\" + imageprofilename + "_B.jpg");
+                        originalImage = new Bitmap(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B.jpg"));
                         newWidth = originalImage.Width - newX - fixWidth;
                         newHeight = originalImage.Height - newY - fixHeight;
                         croppedImage = new Bitmap(newWidth, newHeight);
@@ -119,14 +119,14 @@ namespace ImagePro
                             Rectangle destRect = new Rectangle(0, 0, newWidth, newHeight);
                             g1.DrawImage(originalImage, destRect, sourceRect, GraphicsUnit.Pixel);
                         }
-                        string filenamePath_B_fixed = tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg";
+                        string filenamePath_B_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg");
                         croppedImage.Save(filenamePath_B_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
                         originalImage.Dispose();
                         croppedImage.Dispose();
 
                         // 讀取兩張圖片
-                        string filenamePath_A_fixed2 = tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg";
-                        string filenamePath_B_fixed2 = tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg";
+                        string filenamePath_A_fixed2 = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg");
+                        string filenamePath_B_fixed2 = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg");
                         Bitmap image1 = new Bitmap(filenamePath_A_fixed2);
                         Bitmap image2 = new Bitmap(filenamePath_B_fixed2);
 
@@ -150,7 +150,7 @@ namespace ImagePro
                             g1.DrawImage(image1, 0, 0);
                             g1.DrawImage(image2, image1.Width, 0);
                         }
-                        string filenamePath_Merge_fixed = tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg";
+                        string filenamePath_Merge_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg");
                         combinedImage.Save(filenamePath_Merge_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
                         Image imageMerge1_fixed = Image.FromFile(filenamePath_Merge_fixed);
 
@@ -164,7 +164,7 @@ namespace ImagePro
                             g1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             g1.DrawImage(imageMerge1_fixed, 0, 0, 1200, 900);
                         }
-                        string filenamePath_Merge_fixed43 = tempDirectory + "\\" + imageprofilename + "_Merge-Fixed_43.jpg";
+                        string filenamePath_Merge_fixed43 = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-Fixed_43.jpg");
                         resizedImage.Save(filenamePath_Merge_fixed43, System.Drawing.Imaging.ImageFormat.Jpeg);
                         // 釋放資源
                         image1.Dispose();
@@ -173,8 +173,8 @@ namespace ImagePro
                         resizedImage.Dispose();
 
                         //AD
-                        string filenamePath_A_ad = Path.GetDirectoryName(Application.ExecutablePath) + "\\ad_image\\ad.jpg";
-                        string filenamePath_B_merge_fixed = tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg";
+                        string filenamePath_A_ad = GlobalVar.UnixPath(Path.GetDirectoryName(Application.ExecutablePath) + "\\ad_image\\ad.jpg");
+                        string filenamePath_B_merge_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg");
                         Image image1_ad = Image.FromFile(filenamePath_A_ad);
                         Image image2_merge = Image.FromFile(filenamePath_B_merge_fixed);
 
@@ -220,7 +220,7 @@ namespace ImagePro
                             g1.DrawImage(resizedImage2_merge, resizedImage1_ad.Width, 0, resizedImage2_merge.Width, resizedImage2_merge.Height);                           
                             g1.DrawImage(resizedImage1_ad, resizedImage1_ad.Width + resizedImage2_merge.Width, 0, resizedImage1_ad.Width, resizedImage1_ad.Height);
                         }
-                        string filenamePath_Merge_fixed_AD = tempDirectory + "\\" + imageprofilename + "_Merge-AD-Fixed.jpg";
+                        string filenamePath_Merge_fixed_AD = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-AD-Fixed.jpg");
                         // In the side-by-side layout the bannered file is saved only for slide
                         // type "1"; the top/bottom branch always saves it.
                         if (cmbPPTTYPE.Text == "1") { FULL_Merge_AD.Save(filenamePath_Merge_fixed_AD, System.Drawing.Imaging.ImageFormat.Jpeg); }
@@ -232,7 +232,7 @@ namespace ImagePro
                     }
                     else if (map_type == -2)
                     {
-                        Bitmap originalImage = new Bitmap(tempDirectory + "\\" + imageprofilename + "_A.jpg");
+                        Bitmap originalImage = new Bitmap(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A.jpg"));
                         // The top/bottom layout trims 12 pixels from the left and right instead of
                         // 4, and 3 from the top and bottom.
                         int newX = 12, newY = 3, fixWidth = 12, fixHeight = 3;
@@ -246,10 +246,10 @@ namespace ImagePro
                             Rectangle destRect = new Rectangle(0, 0, newWidth, newHeight);
                             g1.DrawImage(originalImage, destRect, sourceRect, GraphicsUnit.Pixel);
                         }
-                        string filenamePath_A_fixed = tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg";
+                        string filenamePath_A_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg");
                         croppedImage.Save(filenamePath_A_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
 
-                        originalImage = new Bitmap(tempDirectory + "\\" + imageprofilename + "_B.jpg");
+                        originalImage = new Bitmap(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B.jpg"));
                         newWidth = originalImage.Width - newX - fixWidth;
                         newHeight = originalImage.Height - newY - fixHeight;
                         croppedImage = new Bitmap(newWidth, newHeight);
@@ -260,14 +260,14 @@ namespace ImagePro
                             Rectangle destRect = new Rectangle(0, 0, newWidth, newHeight);
                             g1.DrawImage(originalImage, destRect, sourceRect, GraphicsUnit.Pixel);
                         }
-                        string filenamePath_B_fixed = tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg";
+                        string filenamePath_B_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg");
                         croppedImage.Save(filenamePath_B_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
                         originalImage.Dispose();
                         croppedImage.Dispose();
 
                         // 讀取兩張圖片
-                        string filenamePath_A_fixed2 = tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg";
-                        string filenamePath_B_fixed2 = tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg";
+                        string filenamePath_A_fixed2 = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg");
+                        string filenamePath_B_fixed2 = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B-Fixed.jpg");
                         Bitmap image1 = new Bitmap(filenamePath_A_fixed2);
                         Bitmap image2 = new Bitmap(filenamePath_B_fixed2);
 
@@ -291,7 +291,7 @@ namespace ImagePro
                             g1.DrawImage(image1, 0, 0);
                             g1.DrawImage(image2, 0, image1.Height);
                         }
-                        string filenamePath_Merge_fixed = tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg";
+                        string filenamePath_Merge_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg");
                         combinedImage.Save(filenamePath_Merge_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
                         
                         image1.Dispose();
@@ -309,13 +309,13 @@ namespace ImagePro
                             g1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             g1.DrawImage(imageMerge1_fixed, 0, 0, 1200, 900);
                         }
-                        string filenamePath_Merge_fixed43 = tempDirectory + "\\" + imageprofilename + "_Merge-Fixed_43.jpg";
+                        string filenamePath_Merge_fixed43 = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-Fixed_43.jpg");
                         resizedImage.Save(filenamePath_Merge_fixed43, System.Drawing.Imaging.ImageFormat.Jpeg);
                         
 
                         //AD
-                        string filenamePath_A_ad = Path.GetDirectoryName(Application.ExecutablePath)+ "\\ad_image\\ad.jpg"; 
-                        string filenamePath_B_merge_fixed = tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg";
+                        string filenamePath_A_ad = GlobalVar.UnixPath(Path.GetDirectoryName(Application.ExecutablePath)+ "\\ad_image\\ad.jpg"); 
+                        string filenamePath_B_merge_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-Fixed.jpg");
                         Image image1_ad = Image.FromFile(filenamePath_A_ad);
                         Image image2_merge = Image.FromFile(filenamePath_B_merge_fixed);
 
@@ -350,7 +350,7 @@ namespace ImagePro
                             g1.DrawImage(resizedImage2_merge, resizedImage1_ad.Width, 0, resizedImage2_merge.Width, resizedImage2_merge.Height);
                             g1.DrawImage(resizedImage1_ad, resizedImage1_ad.Width + resizedImage2_merge.Width, 0, resizedImage1_ad.Width, resizedImage1_ad.Height);
                         }
-                        string filenamePath_Merge_fixed_AD = tempDirectory + "\\" + imageprofilename + "_Merge-AD-Fixed.jpg";
+                        string filenamePath_Merge_fixed_AD = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-AD-Fixed.jpg");
                         FULL_Merge_AD.Save(filenamePath_Merge_fixed_AD, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                         image1_ad.Dispose();

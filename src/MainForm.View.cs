@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ImagePro
@@ -91,6 +92,9 @@ namespace ImagePro
                 if (!string.IsNullOrEmpty(Drawarea_List[i].Imagefile)) fit_drawarea(Drawarea_List[i]);
             }
             if (next_form_no > n) next_form_no = 1;
+            // Mono stacks the form's child windows in creation order, so the MDI client and the
+            // toolbar covered the panes and the rotate box: they are put back in Controls order.
+            foreach (Control c in Controls.Cast<Control>().Reverse().ToList()) c.BringToFront();
             active_page_show();
         }
 

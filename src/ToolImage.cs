@@ -54,13 +54,13 @@ namespace ImagePro
             {
                 using (Stream stm = new FileStream(finfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
-                    BitmapMetadata bitMetadata = (BitmapMetadata)BitmapFrame.Create(stm).Metadata;
+                    string dateComment = DateComment(stm);
 
 
                     // The file date is used only when both capture date and comment are missing;
                     // if either exists, the metadata text is used even when the other part is
                     // null.
-                    if (bitMetadata.DateTaken == null && bitMetadata.Comment == null)
+                    if (dateComment == null)
                     {
                         DateTime dateTime = System.IO.File.GetLastWriteTime(finfo.FullName);
                         // The time part is dropped here, so the formatted result always ends in
@@ -72,7 +72,7 @@ namespace ImagePro
                     }
                     else
                     {
-                        date = bitMetadata.DateTaken + " " + bitMetadata.Comment;
+                        date = dateComment;
                     }
 
                     Console.WriteLine(date);
@@ -88,6 +88,14 @@ namespace ImagePro
                 date = dateTime.ToString("yyyy/MM/dd HH:mm:ss", new System.Globalization.CultureInfo("en-US"));
                 return date;
             }
+        }
+
+        // The WPF reader (PresentationCore, which Mono lacks) is kept apart, so that a failure to
+        // load it reaches the catch above and the file date is used.
+        private static string DateComment(Stream stm)
+        {
+            BitmapMetadata bitMetadata = (BitmapMetadata)BitmapFrame.Create(stm).Metadata;
+            return bitMetadata.DateTaken == null && bitMetadata.Comment == null ? null : bitMetadata.DateTaken + " " + bitMetadata.Comment;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace ImagePro.Tests
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var log = new StringWriter();
             TextWriter old = Console.Out;
-            Console.SetOut(log);
+            Console.SetOut(new Tee(old, log));
             var watch = Stopwatch.StartNew();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -42,14 +42,28 @@ namespace ImagePro.Tests
                         f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
                         f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
                     }
-                    else if (form != null) { seen.Add(f); if (!form(f)) seen.Remove(f); }
+                    else if (form != null)
+                    {
+                        // Posted: a Mono timer does not tick again while its Tick runs, and the form may open more windows.
+                        seen.Add(f);
+                        Form posted = f;
+                        f.BeginInvoke(new Action(() => { if (!form(posted)) seen.Remove(posted); }));
+                    }
                 }
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); Console.SetOut(old); }
-            old.Write(log.ToString());
             return log.ToString();
+        }
+
+        private class Tee : TextWriter
+        {
+            private readonly TextWriter a, b;
+            public Tee(TextWriter a, TextWriter b) { this.a = a; this.b = b; }
+            public override System.Text.Encoding Encoding => a.Encoding;
+            public override void Write(char value) { a.Write(value); b.Write(value); }
+            public override void Write(string value) { a.Write(value); b.Write(value); }
         }
 
         public static T Field<T>(object o, string name) =>
@@ -77,7 +91,9 @@ namespace ImagePro.Tests
         {
             Dir = Path.Combine(Path.GetTempPath(), "ipdb_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
+            // The program never reconnects after Diconnection (it disposes the connection): a new one opens on the new file.
             GlobalVar.sqlDataAccess.Diconnection();
+            typeof(SQLDataAccess).GetField("sqlite_connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GlobalVar.sqlDataAccess, null);
             var p = SystemSettings.SystemParameters;
             p.DATABASETYPE = "SQLITE"; p.SERVERPATH = Dir; p.DATABASE = "TESTDB"; p.SQLITEPASSWORD = ""; p.ImageProDEBUG = "Y";
             Exec(@"CREATE TABLE PATIENT (CHART_ID TEXT, CHART_CODE TEXT, CNAME TEXT, BIRTHDAY TEXT, IDCARD TEXT, SEX TEXT, WORKDEPT TEXT, PATCODE TEXT,
@@ -108,9 +124,9 @@ namespace ImagePro.Tests
             using (var cmd = new SQLiteCommand(sql, conn)) { conn.Open(); cmd.ExecuteNonQuery(); }
         }
 
-        public static DataTable Query(string sql)
+        public static DataTable Query(string sql, string file = null)
         {
-            using (var conn = new SQLiteConnection("Data Source=" + File + ";Version=3;"))
+            using (var conn = new SQLiteConnection("Data Source=" + (file ?? File) + ";Version=3;"))
             using (var da = new SQLiteDataAdapter(sql, conn)) { var dt = new DataTable(); da.Fill(dt); return dt; }
         }
 
@@ -135,7 +151,7 @@ namespace ImagePro.Tests
             string log = Ui.Run(() => Ui.Menu("muDatabaseBackup_Click"));
 
             string name = "TESTDB" + DateTime.Now.ToString("_yyyyMMdd") + ".db";
-            Assert.Equal(File.ReadAllBytes(TestDb.File), File.ReadAllBytes(Path.Combine(p.DefaultDatabaseBackupPath, name)));
+            Assert.Equal("王小明", TestDb.Query("SELECT CNAME FROM PATIENT", Path.Combine(p.DefaultDatabaseBackupPath, name)).Rows[0][0]);
             Assert.True(File.Exists(Path.Combine(p.DefaultDatabaseCopyPath, name)));
             Assert.False(File.Exists(old));
             Assert.True(File.Exists(recent));

@@ -25,7 +25,6 @@ namespace ImagePro.Tests
 
         public void Dispose()
         {
-            GlobalVar.sqlDataAccess.Diconnection();
             SystemSettings.SystemParameters = system;
             SystemSettings.PhotoManagements = photo;
             SystemSettings.VideoManagements = video;
@@ -37,6 +36,8 @@ namespace ImagePro.Tests
             return dt.Rows.Count == 0 ? null : dt.Rows[0][0].ToString();
         }
 
+        private static void Tsb(Form f, string name) => Ui.Field<ToolStripButton>(f, name).PerformClick();
+
         [Fact]
         public void ParameterEditor_InsertUpdateDelete_TakeEffectAtOnce()
         {
@@ -46,10 +47,14 @@ namespace ImagePro.Tests
                 {
                     f.Show();
                     Application.DoEvents();
-                    Ui.Click(f, "btnInsert");
+                    var groups = Ui.Field<DataGridView>(f, "grdGroups");
+                    groups.CurrentCell = groups.Rows[0].Cells[0];
+                    var grid = Ui.Field<DataGridView>(f, "grdItems");
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
+                    Tsb(f, "btnInsert");
                     Ui.Field<TextBox>(f, "txtCNAME").Text = "CorrectionSize";
                     Ui.Field<TextBox>(f, "txtDATA").Text = "7.5";
-                    Ui.Click(f, "btnSave");
+                    Tsb(f, "btnSave");
                 });
                 Assert.Equal("7.5", Setup("CorrectionSize"));
                 Assert.Equal("7.5", SystemSettings.SystemParameters.CorrectionSize);
@@ -58,15 +63,15 @@ namespace ImagePro.Tests
                 items.CurrentCell = items.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "CorrectionSize").Cells[0];
                 Ui.Run(() =>
                 {
-                    Ui.Click(f, "btnUpdate");
+                    Tsb(f, "btnUpdate");
                     Ui.Field<TextBox>(f, "txtDATA").Text = "8.0";
-                    Ui.Click(f, "btnSave");
+                    Tsb(f, "btnSave");
                 });
                 Assert.Equal("8.0", Setup("CorrectionSize"));
                 Assert.Equal("8.0", SystemSettings.SystemParameters.CorrectionSize);
 
                 items.CurrentCell = items.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "CorrectionSize").Cells[0];
-                string log = Ui.Run(() => Ui.Click(f, "btnDelete"));
+                string log = Ui.Run(() => Tsb(f, "btnDelete"));
                 Assert.Null(Setup("CorrectionSize"));
                 Assert.Contains(GlobalVar.get_msg("刪除資料成功"), log);
             }
@@ -132,6 +137,10 @@ namespace ImagePro.Tests
         [Fact]
         public void FolderJobs_MakeFixLinkClear()
         {
+            foreach (string name in new[] { "ImageProUpdatePath", "DefaultDatabaseCopyPath", "PhotoSourceDirectory", "PhotoTargetDirectory",
+                "PhotoSourcePath", "PhotoSourceCopyPath", "PhotoSaveCopyPath", "DefaultWaterMarkPath", "DefaultSlidePath",
+                "VideoSourcePath", "VideoSourceCopyPath", "VideoSaveCopyPath", "VideoSnapshotPath" })
+                GlobalVar.SetParameter("", name, Path.Combine(dir, "empty", name));
             SystemSettings.PhotoManagements.PhotoSavePath = Path.Combine(dir, "photo");
             SystemSettings.VideoManagements.VideoSavePath = Path.Combine(dir, "video", "save");
             string log = Ui.Run(() => Ui.Menu("muAutoCreatePath_Click"), f =>
@@ -143,6 +152,7 @@ namespace ImagePro.Tests
             });
             Assert.True(Directory.Exists(Path.Combine(dir, "video", "save")));
             Assert.Contains(GlobalVar.get_msg("所有路徑參數都正確"), log);
+            Assert.Contains(GlobalVar.get_msg("所有路徑參數都正確"), Ui.Run(() => Ui.Menu("muFixFilePath_Click")));
 
             File.WriteAllText(Path.Combine(dir, "photo", "a.jpg"), "jpg");
             string link = Path.Combine(dir, "link");
@@ -153,6 +163,7 @@ namespace ImagePro.Tests
 
             Assert.True(GlobalVar.DeleteEmptyDirecotory(dir));
             Assert.False(Directory.Exists(Path.Combine(dir, "video")));
+            Assert.False(Directory.Exists(Path.Combine(dir, "empty")));
             Assert.True(Directory.Exists(Path.Combine(dir, "photo")));
         }
 

@@ -95,11 +95,11 @@ public class ViewTests
         Assert.Contains(tiles, t => t.Image.Size == new Size(300, 500));
 
         Assert.Equal(1, form.Next_form_no);
-        ClickThumbnail(tiles[0]);
+        ClickThumbnail(tiles.Single(t => t.Image.Width == 120));
         Assert.Equal(1, form.Active_form_no);
-        Assert.Equal(PatientControl.ImageToShow, Pane(0).Imagefile);
+        Assert.Equal(Path.Combine(Visit, "a_exif.jpg"), Pane(0).Imagefile);
         Assert.Equal(new Size(600, 800), Photo(0).TheImage.Size);                // orientation 6 applied
-        ClickThumbnail(tiles[2]);
+        ClickThumbnail(tiles.Single(t => t.Image.Width == 300));
         Assert.Equal(2, form.Active_form_no);
         Assert.Equal(new Size(300, 500), Photo(1).TheImage.Size);
         Assert.Equal(Math.Min((float)Pane(1).Width / 300, (float)Pane(1).Height / 500), Pane(1).Zoom, 3);
