@@ -113,6 +113,7 @@ namespace ImagePro
                         {
                             sqlite_connection.Close();
                             sqlite_connection.Dispose();
+                            sqlite_connection = null;
                             return true;
                         }
                     }

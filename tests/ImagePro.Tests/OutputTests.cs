@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using AxAcroPDFLib;
 using ImagePro;
 using ImagePro.Tests;
-using Microsoft.Office.Interop.PowerPoint;
+using Presentation = Microsoft.Office.Interop.PowerPoint.Presentation;
 using Xunit;
 
 /// <summary>
@@ -48,10 +48,25 @@ public class OutputTests
     [Fact]
     public void PPT_TwoPanes_WritesTheTempPictures_AddsASlideToTheSameDeckEachClick_AndCountsInZIPLOG()
     {
-        // The installation's temp folder and banner beside the exe.
-        Directory.CreateDirectory(Path.Combine(Exe, "temp"));
-        Directory.CreateDirectory(Path.Combine(Exe, "ad_image"));
-        using (var ad = new Bitmap(300, 600)) ad.Save(Path.Combine(Exe, "ad_image", "ad.jpg"), ImageFormat.Jpeg);
+        // The installation's temp folder and banner beside the exe (here the test host): removed afterwards.
+        string temp = Path.Combine(Exe, "temp"), adDir = Path.Combine(Exe, "ad_image");
+        Assert.False(Directory.Exists(temp) || Directory.Exists(adDir));
+        Directory.CreateDirectory(temp);
+        Directory.CreateDirectory(adDir);
+        try
+        {
+            using (var ad = new Bitmap(300, 600)) ad.Save(Path.Combine(adDir, "ad.jpg"), ImageFormat.Jpeg);
+            PPT_TwoClicks(temp);
+        }
+        finally
+        {
+            Directory.Delete(temp, true);
+            Directory.Delete(adDir, true);
+        }
+    }
+
+    static void PPT_TwoClicks(string temp)
+    {
         typeof(MainForm).GetMethod("split_window", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { 2 });
         form.Next_form_no = 1;
         form.Image_Click_from_PB(Path.Combine(Dir, "DarkGreen.jpg"));
@@ -60,8 +75,6 @@ public class OutputTests
         SystemSettings.SystemParameters.PPT_TEXT = "";
         FieldInfo deckField = typeof(MainForm).GetField("pptPresentation", BindingFlags.NonPublic | BindingFlags.Static);
         deckField.SetValue(null, null);
-        string temp = Path.Combine(Exe, "temp");
-        foreach (string f in Directory.GetFiles(temp)) File.Delete(f);
         long rows = TestDb.Count("ZIPLOG");
         TextBox count = Ui.Field<TextBox>(form, "txtCount");
         int shown = int.Parse(count.Text);
@@ -70,6 +83,11 @@ public class OutputTests
 
         foreach (string f in new[] { "imagepro_ppt.jpg", "Imagepro_A-Fixed.jpg", "Imagepro_B-Fixed.jpg", "Imagepro_Merge-Fixed.jpg", "Imagepro_Merge-AD-Fixed.jpg" })
             Assert.True(File.Exists(Path.Combine(temp, f)), f);
+        using (var m = new Bitmap(Path.Combine(temp, "Imagepro_Merge-Fixed.jpg")))
+        {
+            Color left = m.GetPixel(m.Width / 4, m.Height / 2), right = m.GetPixel(3 * m.Width / 4, m.Height / 2);
+            Assert.True(left.G > left.B && right.B > right.G, left + " " + right);   // the green photo, then the blue one
+        }
         string slidePicture = Path.Combine(temp, "Imagepro_Merge-Fixed_43.jpg");
         using (var b = new Bitmap(slidePicture)) Assert.Equal(new Size(1200, 900), b.Size);
         var deck = (Presentation)deckField.GetValue(null);
@@ -89,6 +107,7 @@ public class OutputTests
     [Fact]
     public void Ratio_4_3_And_16_9_ResizeTheWindow_AndStorePPT_TYPE()
     {
+        SystemSettings.SystemParameters.PPT_TYPE = "0";
         MainForm.send_parameters();                     // 傳送參數設定: the SETUP rows
         Rectangle screen = SystemInformation.VirtualScreen;
 
