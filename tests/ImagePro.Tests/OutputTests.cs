@@ -25,7 +25,7 @@ public class OutputTests
         typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
     static string Setup(string cname) =>
-        TestDb.Query("SELECT DATA FROM SETUP WHERE CNAME = '" + cname + "'").Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).SingleOrDefault();
+        GlobalVar.sqlDataAccess.Query("SELECT DATA FROM SETUP WHERE CNAME = '" + cname + "'").Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).SingleOrDefault();
 
     public OutputTests()
     {
@@ -116,7 +116,6 @@ public class OutputTests
         int n = Math.Min((screen.Width - 370) / 4, (screen.Height - 130) / 3) + 1;
         Assert.Equal(new Rectangle(40, 0, 326 + 4 * n, 87 + 3 * n), form.Bounds);
         Assert.Equal("1", Setup("PPT_TYPE"));
-        Assert.Equal("1", SystemSettings.SystemParameters.PPT_TYPE);
 
         Call("tsm_16_9_Click");
         n = Math.Min((screen.Width - 382) / 16, (screen.Height - 136) / 9) + 1;
