@@ -110,13 +110,12 @@ public class ViewTests
     [Fact]
     public void FolderArgument_IsListedInThePhotoBrowser_WhenTheMainWindowIsActivated()
     {
-        string root = Root + "_arg", visit = Path.Combine(root, "patientB", "2024-01-02");
-        Directory.CreateDirectory(visit);
-        File.WriteAllBytes(Path.Combine(visit, "x.jpg"), Jpeg(64, 48, Color.Gray));
-        GlobalVar.args = new[] { root };                                       // ImagePro.exe <folder>
+        PatientControl.tempDirs.Clear();
+        PatientControl.tempDirsOnly.Clear();
+        GlobalVar.args = new[] { Root };                                       // ImagePro.exe <folder>
         try { Call(form, "MainForm_Activated", form, EventArgs.Empty); }
         finally { GlobalVar.args = new string[0]; }
-        Assert.Contains(Path.Combine(root, "patientB"), PatientControl.tempDirs);
+        Assert.Equal(new[] { Path.Combine(Root, "patientA") }, PatientControl.tempDirs);
     }
 
     [Fact]
