@@ -459,8 +459,9 @@ namespace ImagePro
                             string imagePath_ad = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ad_image", "ad.jpg");
 
 
-                            // The banner is read from ad_image\ad.jpg beside the executable. A missing
-                            // or unreadable banner ends the saving in the catch below.
+                            // The banner is read from ad_image\ad.jpg beside the executable. Only
+                            // ObjectDisposedException is caught below, so a missing or unreadable
+                            // banner, or a failed write, propagates out of the handler.
                             string imagePathAD = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-Fixed.jpg";
                             Image imgA = System.Drawing.Image.FromFile(imagePath_ad);
                             Image imgB = System.Drawing.Image.FromFile(imagePathAD);
@@ -715,7 +716,7 @@ namespace ImagePro
 
                 fdb.Dispose();
             }
-            catch (Exception ode)
+            catch (ObjectDisposedException ode)
             {
                 Console.WriteLine("Caught: {0}", ode.Message);
             }

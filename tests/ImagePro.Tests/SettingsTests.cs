@@ -118,6 +118,23 @@ namespace ImagePro.Tests
         }
 
         [Fact]
+        public void DBPassword_EncryptsTheDatabase_AndTheProgramStillReadsIt()
+        {
+            TestDb.Exec("INSERT INTO EMPLOYEE (EMP_NO, CNAME) VALUES ('admin', 'admin')");
+            Assert.Equal(1, GlobalVar.sqlDataAccess.Query("SELECT * FROM EMPLOYEE").Rows.Count);   // the program's connection is open
+
+            string ini = Path.Combine(Application.StartupPath, ConfigForm.SettingFileName);   // the settings file keeps the password
+            bool hadIni = File.Exists(ini);
+            try { Assert.True(DBPasswordForm.SetDBPassword("s3cret")); }
+            finally { if (!hadIni) File.Delete(ini); }
+
+            Assert.Equal("s3cret", SystemSettings.SystemParameters.SQLITEPASSWORD);
+            Assert.ThrowsAny<Exception>(() => TestDb.Query("SELECT * FROM EMPLOYEE"));             // no password: not a database
+            GlobalVar.sqlDataAccess.Diconnection();
+            Assert.Equal(1, GlobalVar.sqlDataAccess.Query("SELECT * FROM EMPLOYEE").Rows.Count);   // reopened with the password
+        }
+
+        [Fact]
         public void PasswordReset_ChangesWhatPasswordFormAccepts()
         {
             TestDb.Exec("DROP TABLE CONTROL_ID; CREATE TABLE CONTROL_ID (CCODE TEXT, CNAME TEXT, CPASS TEXT);");
