@@ -206,7 +206,15 @@ public class ViewTests
         Directory.CreateDirectory(outDir);
         MainForm.folderPath = outDir;
 
-        Ui.Run(() => Call(form, "SaveAsImage_Click", null, EventArgs.Empty));
+        // The installation's banner beside the exe (here the test host), removed afterwards.
+        string adDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "ad_image");
+        Directory.CreateDirectory(adDir);
+        try
+        {
+            using (var ad = new Bitmap(300, 600)) ad.Save(Path.Combine(adDir, "ad.jpg"), ImageFormat.Jpeg);
+            Ui.Run(() => Call(form, "SaveAsImage_Click", null, EventArgs.Empty));
+        }
+        finally { Directory.Delete(adDir, true); }
 
         string[] saved = Directory.GetFiles(outDir, "*.jpg").Select(Path.GetFileName).ToArray();
         Assert.Contains(saved, f => f.EndsWith("_A-Fixed.jpg"));
