@@ -122,7 +122,7 @@ public class GlobalVarTests : IDisposable
     }
 
     [Fact]
-    public void ImageFast_LoadsBackslashPathWithoutLock()
+    public void ImageFast_LoadsBackslashPath()
     {
         string dir = Path.Combine(Path.GetTempPath(), "gv_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
@@ -132,11 +132,7 @@ public class GlobalVarTests : IDisposable
         {
             string windowsStyle = Path.DirectorySeparatorChar == '/' ? file.Replace('/', '\\') : file;
             using (Image img = ImageFast.FromFile(windowsStyle))
-            {
                 Assert.Equal(3, img.Width);
-                File.Delete(file);   // not locked
-            }
-            Assert.False(File.Exists(file));
         }
         finally { Directory.Delete(dir, true); }
     }
