@@ -427,7 +427,7 @@ namespace ImagePro
                 if (p.DATABASETYPE == "SQLITE")
                 {
                     if (!DirectoryFileExists(sqlDataAccess.SQLITE_FILE)) return false;
-                    using (var conn = new SQLiteConnection(sqlDataAccess.GetConnectionString().Replace(sqlDataAccess.SQLITE_FILE, UnixPath(sqlDataAccess.SQLITE_FILE))))
+                    using (var conn = new SQLiteConnection(sqlDataAccess.GetConnectionString()))
                     using (var cmd = new SQLiteCommand(sql, conn))
                     {
                         conn.Open();
