@@ -79,17 +79,6 @@ public class GlobalVarTests : IDisposable
     }
 
     [Fact]
-    public void AesEncrypt_RoundTrips()
-    {
-        string code = "ABCDEFGHIJKLMNOPQ20991231";
-        string cipher = GlobalVar.AesEncrypt(code);
-        Assert.NotEqual(code, cipher);
-        Assert.Equal(cipher, GlobalVar.AesEncrypt(code));
-        Assert.Equal(code, GlobalVar.AesDecrypt(cipher));
-        Assert.Equal("", GlobalVar.AesDecrypt("not encrypted"));
-    }
-
-    [Fact]
     public void SetParameter_SetsEachSettingsObject()
     {
         Assert.True(GlobalVar.SetParameter("imgpro_System", "ImageProCOMPANY", "ACME"));

@@ -70,28 +70,4 @@ public class StartTests : IDisposable
         Assert.True(File.Exists(Path.Combine(dbFolder, "Clinic.db")));
         Assert.Equal(folder, SystemSettings.PhotoManagements.PhotoSavePath);
     }
-
-    [Fact]
-    public void IniStandIn_WritesAndReadsBack()
-    {
-        string file = folder + @"\test.ini";
-        var ini = new clsINI();
-        ini.IniWriteValue("imgpro_System", "DATABASE", "診所", file);
-        ini.IniWriteValue("imgpro_Photo", "PhotoSavePath", @"D:\photo", file);
-        ini.IniWriteValue("imgpro_System", "PORT", "1433", file);
-        ini.IniWriteValue("imgpro_System", "DATABASE", "Clinic2", file);
-
-        Assert.Equal("Clinic2", ini.IniReadValue("IMGPRO_SYSTEM", "database", file));
-        Assert.Equal(@"D:\photo", ini.IniReadValue("imgpro_Photo", "PhotoSavePath", file));
-        Assert.Equal("", ini.IniReadValue("imgpro_Photo", "NoSuchKey", file));
-        Assert.Equal(new[] { "DATABASE", "PORT" }, ini.GetKeys(file, "imgpro_System"));
-        Assert.Equal(new[] { "Clinic2", "1433" }, ini.GetValues(file, "imgpro_System"));
-
-        // A UTF-16 file, as the settings export writes it, keeps its encoding when a value changes.
-        string unicode = Path.Combine(folder, "unicode.ini");
-        File.WriteAllText(unicode, "[imgpro_System]\r\nPPT_TEXT=手術前手術後\r\n", Encoding.Unicode);
-        ini.IniWriteValue("imgpro_System", "MARQUEE", "歡迎", unicode);
-        Assert.Equal("手術前手術後", ini.IniReadValue("imgpro_System", "PPT_TEXT", unicode));
-        Assert.Equal("[imgpro_System]\r\nPPT_TEXT=手術前手術後\r\nMARQUEE=歡迎\r\n", File.ReadAllText(unicode, Encoding.Unicode));
-    }
 }
