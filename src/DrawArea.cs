@@ -341,6 +341,8 @@ namespace ImagePro
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
+            // A click in the pane takes the keyboard focus, so the wheel and the F-keys act after a dialog.
+            Focus();
             try
             {
                 if (Owner != null && Tag is int && MainForm.active_form_no != (int)Tag + 1)

@@ -48,13 +48,12 @@ namespace ImagePro
                         //if DCM
                         if (Path.GetExtension(opnDlg.FileName).ToUpper() == ".DCM")
                         {
-                            // The path is upper-cased and only the extension is lowered, so
-                            // JPGFILE is the same name with ".jpg". "C:\Scans\a.dcm" gives
-                            // "C:\SCANS\A.jpg", and Windows paths ignore case.
-                            var DCMFILE = opnDlg.FileName.ToUpper().Replace(".DCM", ".dcm");
+                            // JPGFILE is the same name with ".jpg", the path kept in its own
+                            // case: "C:\Scans\a.dcm" gives "C:\Scans\a.jpg".
+                            var DCMFILE = opnDlg.FileName;
                             try
                             {
-                                var JPGFILE = DCMFILE.Replace(".dcm", ".jpg");
+                                var JPGFILE = Path.ChangeExtension(DCMFILE, ".jpg");
 
                                 // The JPEG is written beside the DICOM file, and File.Exists below
                                 // checks for it by the name built above.
@@ -79,12 +78,12 @@ namespace ImagePro
                         else
                           if (Path.GetExtension(opnDlg.FileName).ToUpper() == ".PRO")
                         {
-                            // The whole path is upper-cased before the extension is swapped.
-                            // "C:\Data\PRO\A.pro" becomes "C:\DATA\PRO\A.jpg", and the next line
-                            // makes it "C:\DATA\A.jpg".
-                            var openFileName = opnDlg.FileName.ToUpper().Replace(".PRO", ".jpg");
+                            // The extension is swapped on the path in its own case.
+                            // "C:\Data\pro\A.pro" becomes "C:\Data\pro\A.jpg", and the next line
+                            // makes it "C:\Data\A.jpg".
+                            var openFileName = Path.ChangeExtension(opnDlg.FileName, ".jpg");
                             // if both jpg and pro are in PRO folder , delete the "PRO"
-                            openFileName = openFileName.ToUpper().Replace("\\PRO", "");
+                            openFileName = System.Text.RegularExpressions.Regex.Replace(openFileName, @"[\\/]PRO(?=[\\/])", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                             if (File.Exists(openFileName))
                             {
@@ -112,8 +111,7 @@ namespace ImagePro
                         {
                             // read dtl file                            
 
-                            var openFileName = opnDlg.FileName.ToUpper().Replace(".DTL", ".jpg");
-                            openFileName = openFileName.ToUpper().Replace("\\PRO", ""); //read from original , just same as PRO
+                            var openFileName = System.Text.RegularExpressions.Regex.Replace(Path.ChangeExtension(opnDlg.FileName, ".jpg"), @"[\\/]PRO(?=[\\/])", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase); //read from original , just same as PRO
                             Drawarea_List[active_form_no - 1].Hide();
                             // Imagefile is set to the derived .jpg before the .dtl document is
                             // opened.

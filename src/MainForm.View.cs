@@ -94,7 +94,10 @@ namespace ImagePro
             if (next_form_no > n) next_form_no = 1;
             // Mono stacks the form's child windows in creation order, so the MDI client and the
             // toolbar covered the panes and the rotate box: they are put back in Controls order.
+            // The rotate box, its button and the grid box then go over the marquee and the
+            // due-day button, which lie above them in that order.
             foreach (Control c in Controls.Cast<Control>().Reverse().ToList()) c.BringToFront();
+            foreach (Control c in new Control[] { nudGrid, btnrotate, nudRotate }) c.BringToFront();
             active_page_show();
         }
 

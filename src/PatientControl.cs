@@ -749,10 +749,10 @@ namespace ImagePro
             pictureBox1.Controls.Clear();
             pictureBox1.Refresh();
 
-            // The list is detached before the bound collection is cleared, then re-bound once it
-            // is filled.
+            // The list is detached and bound to a new collection once it is filled: Mono keeps the
+            // old position for a cleared list bound again.
             lstFolders.DataSource = null;
-            folders.Clear();
+            folders = new List<PhotoFolder>();
 
             if (!GlobalVar.DirectoryFileExists(path))
             {
@@ -1176,7 +1176,7 @@ namespace ImagePro
                         string sourcePath, targetPath, currName;
                         currName = Path.GetFileName(path);
                         DirectoryInfo di = new DirectoryInfo(path);
-                        string parentdir = di.Parent.ToString();
+                        string parentdir = di.Parent.Name;
                         sourcePath = fbd.SelectedPath;
                         targetPath = sourcePath + @"\" + parentdir + "_" + currName;
                         System.IO.Directory.CreateDirectory(targetPath);
@@ -1217,7 +1217,7 @@ namespace ImagePro
                     {
                         string sourcePath, targetPath, currName;
                         currName = Path.GetFileName(filepath);
-                        string parentdir = di.Parent.ToString();
+                        string parentdir = di.Parent.Name;
                         sourcePath = fbd.SelectedPath;
                         targetPath = sourcePath + @"\" + parentdir + "_" + currName;
                         System.IO.Directory.CreateDirectory(targetPath);

@@ -151,6 +151,24 @@ public class ViewTests
         Assert.Equal(jpg, Pane(1).Imagefile);
         Assert.Equal(new Size(640, 480), Photo(1).TheImage.Size);
         Assert.Equal(1, form.Next_form_no);
+
+        // A .dcm becomes a .jpg beside it; a .pro (or .dtl) in pro/ lays its marks over the picture in the folder above.
+        string pic = Path.Combine(Path.GetTempPath(), "ipview_" + Guid.NewGuid().ToString("N"), "Pic");
+        Directory.CreateDirectory(Path.Combine(pic, "pro"));
+        typeof(FilesTests).GetMethod("WriteDicom", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Path.Combine(pic, "Scan8.dcm"), 8, 20, 10, (Func<int, int>)(i => i) });
+        Ui.Run(() => Key(Keys.F3), file: Path.Combine(pic, "Scan8.dcm"));
+        Assert.Equal(Path.Combine(pic, "Scan8.jpg"), Pane(1).Imagefile);
+        Assert.Equal(new Size(10, 20), Photo(1).TheImage.Size);
+        Pane(1).TheLayers[0].Graphics.Add(new DrawRectangle());
+        foreach (string ext in new[] { ".pro", ".dtl" })
+            using (var fs = File.Create(Path.Combine(pic, "pro", "Scan8" + ext))) new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, Pane(1).TheLayers);
+        form.delete_active_picture(1);
+        Ui.Run(() => Key(Keys.F3), file: Path.Combine(pic, "pro", "Scan8.pro"));
+        Assert.Equal(Path.Combine(pic, "Scan8.jpg"), Pane(1).Imagefile);
+        Assert.Contains(Pane(1).TheLayers[0].Graphics.Items, o => o is DrawRectangle);
+        form.delete_active_picture(1);
+        Ui.Run(() => Key(Keys.F3), file: Path.Combine(pic, "pro", "Scan8.dtl"));
+        Assert.Equal(Path.Combine(pic, "Scan8.jpg"), Pane(1).Imagefile);
     }
 
     [Fact]
@@ -231,5 +249,67 @@ public class ViewTests
         foreach (string f in Directory.GetFiles(outDir)) File.Delete(f);
         Ui.Run(() => Call(form, "SaveAsImage_Click", null, EventArgs.Empty));
         Assert.Single(Directory.GetFiles(outDir, "*.jpg"));
+    }
+
+    [Fact]
+    public void PhotoBrowser_SecondPatient_ShowsItsOwnDateFolders()
+    {
+        string photos = Path.Combine(Path.GetTempPath(), "ipview_" + Guid.NewGuid().ToString("N"));
+        foreach (string d in new[] { "PatA/20240101", "PatA/20240202", "PatB/20240303" })
+        {
+            Directory.CreateDirectory(Path.Combine(photos, d));
+            File.WriteAllBytes(Path.Combine(photos, d, "p.jpg"), Jpeg(64, 48, Color.Navy));
+        }
+        PatientControl pc = Get<PatientControl>(form, "childPatient");
+        pc.AddDirInquiry_Path(ref photos);                                     // 選擇目錄, as Images_Click after the dialog
+        ListBox dirs = Get<ListBox>(pc, "lstDir"), dates = Get<ListBox>(pc, "lstDirPhotos");
+        foreach (string patient in new[] { "PatA", "PatB" })
+        {
+            dirs.SelectedIndex = PatientControl.tempDirs.IndexOf(Path.Combine(photos, patient));
+            Call(pc, "lstDir_Click", dirs, EventArgs.Empty);
+        }
+        pc.folderPath = "";                                                    // 選擇目錄's dialog starts at the default folder again
+        Assert.Equal("20240303", ((PhotoFolder)Assert.Single(dates.Items)).FolderName);
+        Assert.Same(dates.Items[0], dates.SelectedItem);
+        Assert.Single(Thumbnails());
+    }
+
+    [Fact]
+    public void PhotoBrowser_ExportOfAPhotoOrADateFolder_GoesToDesktopPatientDate()
+    {
+        string patient = "ipview_" + Guid.NewGuid().ToString("N");
+        string visit = Path.Combine(Path.GetTempPath(), patient, "20240101");
+        Directory.CreateDirectory(visit);
+        File.WriteAllBytes(Path.Combine(visit, "p.jpg"), Jpeg(64, 48, Color.Navy));
+        PatientControl pc = Get<PatientControl>(form, "childPatient");
+        string target = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), patient + "_20240101");
+        try
+        {
+            Ui.Run(() => Call(pc, "ImageFileExport_one", Path.Combine(visit, "p.jpg")));   // one photo
+            Assert.True(File.Exists(Path.Combine(target, "p.jpg")));
+            Directory.Delete(target, true);
+            Ui.Run(() => Call(pc, "ImageFileExport", visit));                               // the date folder
+            Assert.True(File.Exists(Path.Combine(target, "p.jpg")));
+        }
+        finally { if (Directory.Exists(target)) Directory.Delete(target, true); }
+    }
+
+    [Fact]
+    public void RotateAndGridBoxes_LieOverTheMarqueeAndCanBeClicked()
+    {
+        Call(form, "split_window", 1);
+        foreach (string name in new[] { "nudRotate", "btnrotate", "nudGrid" })
+        {
+            Control c = Get<Control>(form, name);
+            Assert.Same(c, form.GetChildAtPoint(new Point(c.Left + c.Width / 2, c.Top + c.Height / 2)));
+        }
+    }
+
+    [Fact]
+    public void PaneMouseDown_TakesTheKeyboardFocus()
+    {
+        Get<TextBox>(form, "txtAD").Focus();
+        typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Pane(1), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+        Assert.True(Pane(1).Focused);
     }
 }
