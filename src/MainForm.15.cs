@@ -623,8 +623,15 @@ namespace ImagePro
             System.Diagnostics.Process[] pro = System.Diagnostics.Process.GetProcesses();
             for (int i = 0; i < pro.Count(); i++)
             {
-                if (pro[i].ProcessName.ToLower().Contains("powerpnt"))
-                    pro[i].Kill();
+                try
+                {
+                    if (pro[i].ProcessName.ToLower().Contains("powerpnt"))
+                        pro[i].Kill();
+                }
+                catch (InvalidOperationException)
+                {
+                    // process 已結束, 略過
+                }
             }
         }
 

@@ -85,10 +85,18 @@ namespace ImagePro
             Process[] processlist = Process.GetProcesses();
 			foreach (Process process in processlist)
 			{
-				Console.WriteLine("Program.cs - process = " + process.ProcessName);
-				if (process.ProcessName == fnWithoutExt)
+				try
 				{
-					isOpenCount++;
+					Console.WriteLine("Program.cs - process = " + process.ProcessName);
+					// Mono 下其他的 ImagePro 列為 mono-sgen: 載入本 exe 的也算
+					if (process.ProcessName == fnWithoutExt || (process.ProcessName.StartsWith("mono") && File.ReadAllText("/proc/" + process.Id + "/maps").Contains(fname)))
+					{
+						isOpenCount++;
+					}
+				}
+				catch (Exception)
+				{
+					// 已結束的 process 讀不到名稱, 略過
 				}
 			}
             Console.WriteLine("Program.cs - process: " + fnWithoutExt + ", count = " + isOpenCount);
