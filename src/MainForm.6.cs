@@ -700,7 +700,7 @@ namespace ImagePro
 
         private void muExit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            this.Close();
         }
 
         #endregion -- 退出 --
