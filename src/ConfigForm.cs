@@ -17,8 +17,8 @@ namespace ImagePro
     {
         public const string SettingFileName = "CONFIG.ini";
 
-        // 到期日與儲值點數只放在 SETUP 與保護鎖, 不由設定檔讀入
-        private static readonly string[] NotInSettingFile = { "ImageProDUEDATEON", "ImageProDUEDATE", "ImageProDUEDATEBEFORE", "ImageProPREDUEDATE", "ImageProPREPAIDREMAIN" };
+        // 到期日、儲值點數與除錯/工程模式只放在 SETUP 與保護鎖, 不由設定檔讀入
+        private static readonly string[] NotInSettingFile = { "ImageProDUEDATEON", "ImageProDUEDATE", "ImageProDUEDATEBEFORE", "ImageProPREDUEDATE", "ImageProPREPAIDREMAIN", "ImageProPREPAIDON", "ImageProDEBUG", "ImageProENGINEER" };
 
         private Label lblStatus;
         private ComboBox cmbEmployee;

@@ -63,11 +63,15 @@ public class StartTests : IDisposable
         string dbFolder = Path.Combine(folder, "db");
         Directory.CreateDirectory(dbFolder);
         File.WriteAllText(Path.Combine(folder, "CONFIG.ini"),
-            "[imgpro_System]\r\nDATABASETYPE=SQLITE\r\nSERVERPATH=" + dbFolder + "\r\nDATABASE=Clinic\r\n\r\n[imgpro_Photo]\r\nPhotoSavePath=" + folder + "\r\n", Encoding.Unicode);
+            "[imgpro_System]\r\nDATABASETYPE=SQLITE\r\nSERVERPATH=" + dbFolder + "\r\nDATABASE=Clinic\r\nImageProDEBUG=Y\r\nImageProENGINEER=Y\r\nImageProPREPAIDON=Y\r\n\r\n[imgpro_Photo]\r\nPhotoSavePath=" + folder + "\r\n", Encoding.Unicode);
 
         Assert.True(ConfigForm.Start(folder));
 
         Assert.True(File.Exists(Path.Combine(dbFolder, "Clinic.db")));
         Assert.Equal(folder, SystemSettings.PhotoManagements.PhotoSavePath);
+        // the licence switches come from SETUP only
+        Assert.Equal("N", SystemSettings.SystemParameters.ImageProDEBUG);
+        Assert.Equal("N", SystemSettings.SystemParameters.ImageProENGINEER);
+        Assert.Equal("N", SystemSettings.SystemParameters.ImageProPREPAIDON);
     }
 }
