@@ -182,6 +182,7 @@ namespace ImagePro
             if (dt == null)
             {
                 Console.WriteLine("[ERROR]ConfigForm - SETUP NOT loaded");
+                FlexibleMessageBox.Show(GlobalVar.get_msg("無法連接資料庫，請檢查ini檔案，資料庫設定有誤，或資料庫未啟動") + "\n" + GlobalVar.sqlDataAccess.SQLITE_FILE);
                 return false;
             }
             foreach (DataRow row in dt.Rows)

@@ -7,7 +7,7 @@ namespace ImagePro
     /// <summary>
     /// DB密碼維護: SQLite 資料庫的密碼 (SQLDataAccess.SetPassword_SQLITE / ChangePassword_SQLITE),
     /// 成功後寫入設定檔 CONFIG.ini 的 SQLITEPASSWORD, 下次啟動用它開資料庫。
-    /// MainForm.muDBPassword_Click 在自己的執行緒以 Application.Run() 顯示, 關閉時結束該執行緒的訊息迴圈。
+    /// MainForm.muDBPassword_Click 以主視窗的對話框顯示。
     /// </summary>
     public class DBPasswordForm : Form
     {
@@ -40,7 +40,6 @@ namespace ImagePro
             this.Controls.AddRange(new Control[] { lblNewPassword, txtNewPassword, lblConfirmPassword, txtConfirmPassword, btnOK, btnCancel });
             this.AcceptButton = btnOK;
             this.CancelButton = btnCancel;
-            this.FormClosed += (s, e) => Application.ExitThread();
         }
 
         private void btnOK_Click(object sender, EventArgs e)

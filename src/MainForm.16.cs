@@ -79,30 +79,16 @@ namespace ImagePro
         }
         #endregion
 
-        /// <summary>
-        /// This runs on its own thread. Application.Run without a form keeps this thread's message
-        /// loop going until Application.ExitThread or Exit is called. Closing the form alone does
-        /// not end the loop, and the form is disposed only after the loop returns.
-        /// </summary>
-        private void InvokeMethod_DBPasswordForm()
-        {
-            using (DBPasswordForm mfInstance = new DBPasswordForm())
-            {
-                mfInstance.Show();
-                mfInstance.BringToFront();
-                Application.Run();
-            }
-        }
         #region DEMO
 
         private void muDBPassword_Click(object sender, EventArgs e)
         {
             Program.TRACKA();
 
-            // A new thread is a foreground thread by default, so while its loop runs it keeps the
-            // process alive after the main window closes.
-            System.Threading.Thread newWindowThread = new System.Threading.Thread(new System.Threading.ThreadStart(InvokeMethod_DBPasswordForm));
-            newWindowThread.Start();
+            using (DBPasswordForm mfInstance = new DBPasswordForm())
+            {
+                mfInstance.ShowDialog(this);
+            }
         }
         
         private void muPrePaidOnLine_Click(object sender, EventArgs e)

@@ -124,14 +124,34 @@ namespace ImagePro.Tests
             Assert.Equal(1, GlobalVar.sqlDataAccess.Query("SELECT * FROM EMPLOYEE").Rows.Count);   // the program's connection is open
 
             string ini = Path.Combine(Application.StartupPath, ConfigForm.SettingFileName);   // the settings file keeps the password
-            bool hadIni = File.Exists(ini);
-            try { Assert.True(DBPasswordForm.SetDBPassword("s3cret")); }
-            finally { if (!hadIni) File.Delete(ini); }
+            byte[] hadIni = File.Exists(ini) ? File.ReadAllBytes(ini) : null;
+            try
+            {
+                Ui.Run(() => Ui.Menu("muDBPassword_Click"), f =>   // 資料庫密碼: a dialog of the main window
+                {
+                    if (!(f is DBPasswordForm)) return false;
+                    Ui.Field<TextBox>(f, "txtNewPassword").Text = Ui.Field<TextBox>(f, "txtConfirmPassword").Text = "s3cret";
+                    Ui.Click(f, "btnOK");
+                    return true;
+                });
+                Assert.Equal("s3cret", new global::ClassLibrary.clsINI().IniReadValue("imgpro_System", "SQLITEPASSWORD", ini));
+            }
+            finally { if (hadIni == null) File.Delete(ini); else File.WriteAllBytes(ini, hadIni); }
 
             Assert.Equal("s3cret", SystemSettings.SystemParameters.SQLITEPASSWORD);
             Assert.ThrowsAny<Exception>(() => TestDb.Query("SELECT * FROM EMPLOYEE"));             // no password: not a database
             GlobalVar.sqlDataAccess.Diconnection();
             Assert.Equal(1, GlobalVar.sqlDataAccess.Query("SELECT * FROM EMPLOYEE").Rows.Count);   // reopened with the password
+
+            // the next start opens it with the kept password; a wrong one shows the message and stops
+            string start = Path.Combine(dir, ConfigForm.SettingFileName), setting = "[imgpro_System]\r\nDATABASETYPE=SQLITE\r\nSERVERPATH=" + dir + "\r\nDATABASE=TESTDB\r\nSQLITEPASSWORD=";
+            GlobalVar.sqlDataAccess.Diconnection();
+            SystemSettings.SystemParameters = new SystemParameter();
+            File.WriteAllText(start, setting + "s3cret\r\n");
+            Assert.True(ConfigForm.Start(dir));
+            GlobalVar.sqlDataAccess.Diconnection();
+            File.WriteAllText(start, setting + "wrong\r\n");
+            Assert.Contains(GlobalVar.get_msg("無法連接資料庫，請檢查ini檔案，資料庫設定有誤，或資料庫未啟動"), Ui.Run(() => Assert.False(ConfigForm.Start(dir))));
         }
 
         [Fact]
