@@ -310,9 +310,7 @@ namespace ImagePro
             // 初始化ToolTip  
             var toolTip = new ToolTip
             {
-                AutoPopDelay = 0,
                 InitialDelay = 1,
-                ReshowDelay = 0,
                 ShowAlways = true
             };  // 替元件加上ToolTip  
             toolTip.SetToolTip(

@@ -1,10 +1,15 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using ClassLibrary;
 using ImagePro;
+using ImagePro.Tests;
+using SystemParameter = ImagePro.SystemParameter;
 using Xunit;
 
 public class StartTests : IDisposable
@@ -73,5 +78,23 @@ public class StartTests : IDisposable
         Assert.Equal("N", SystemSettings.SystemParameters.ImageProDEBUG);
         Assert.Equal("N", SystemSettings.SystemParameters.ImageProENGINEER);
         Assert.Equal("N", SystemSettings.SystemParameters.ImageProPREPAIDON);
+    }
+
+    [Fact]
+    public void Start_MainWindow_LogoShowsItsTooltip()
+    {
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CONFIG.ini"), Path.Combine(folder, "CONFIG.ini"));
+        Assert.True(ConfigForm.Start(folder));
+        using (var main = new MainForm())
+        {
+            Ui.Run(() => { main.Show(); Application.DoEvents(); });
+            var logo = Ui.Field<PictureBox>(main, "piccompany");
+            typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(logo, new object[] { EventArgs.Empty });
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }   // Mono's ToolTip timer: show, then the auto-pop delay
+
+            var events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logo);
+            var tip = events[typeof(Control).GetField("MouseEnterEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)].GetInvocationList().Select(d => d.Target).OfType<ToolTip>().Single();
+            Assert.True(Ui.Field<Control>(tip, "tooltip_window").Visible);
+        }
     }
 }
