@@ -1,10 +1,15 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using ClassLibrary;
 using ImagePro;
+using ImagePro.Tests;
+using SystemParameter = ImagePro.SystemParameter;
 using Xunit;
 
 public class StartTests : IDisposable
@@ -63,11 +68,33 @@ public class StartTests : IDisposable
         string dbFolder = Path.Combine(folder, "db");
         Directory.CreateDirectory(dbFolder);
         File.WriteAllText(Path.Combine(folder, "CONFIG.ini"),
-            "[imgpro_System]\r\nDATABASETYPE=SQLITE\r\nSERVERPATH=" + dbFolder + "\r\nDATABASE=Clinic\r\n\r\n[imgpro_Photo]\r\nPhotoSavePath=" + folder + "\r\n", Encoding.Unicode);
+            "[imgpro_System]\r\nDATABASETYPE=SQLITE\r\nSERVERPATH=" + dbFolder + "\r\nDATABASE=Clinic\r\nImageProDEBUG=Y\r\nImageProENGINEER=Y\r\nImageProPREPAIDON=Y\r\n\r\n[imgpro_Photo]\r\nPhotoSavePath=" + folder + "\r\n", Encoding.Unicode);
 
         Assert.True(ConfigForm.Start(folder));
 
         Assert.True(File.Exists(Path.Combine(dbFolder, "Clinic.db")));
         Assert.Equal(folder, SystemSettings.PhotoManagements.PhotoSavePath);
+        // the licence switches come from SETUP only
+        Assert.Equal("N", SystemSettings.SystemParameters.ImageProDEBUG);
+        Assert.Equal("N", SystemSettings.SystemParameters.ImageProENGINEER);
+        Assert.Equal("N", SystemSettings.SystemParameters.ImageProPREPAIDON);
+    }
+
+    [Fact]
+    public void Start_MainWindow_LogoShowsItsTooltip()
+    {
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CONFIG.ini"), Path.Combine(folder, "CONFIG.ini"));
+        Assert.True(ConfigForm.Start(folder));
+        using (var main = new MainForm())
+        {
+            Ui.Run(() => { main.Show(); Application.DoEvents(); });
+            var logo = Ui.Field<PictureBox>(main, "piccompany");
+            typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(logo, new object[] { EventArgs.Empty });
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }   // Mono's ToolTip timer: show, then the auto-pop delay
+
+            var events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logo);
+            var tip = events[typeof(Control).GetField("MouseEnterEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)].GetInvocationList().Select(d => d.Target).OfType<ToolTip>().Single();
+            Assert.True(Ui.Field<Control>(tip, "tooltip_window").Visible);
+        }
     }
 }
