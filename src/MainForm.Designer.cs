@@ -944,8 +944,6 @@ namespace ImagePro
             // tsbMosaic
             // 
             this.tsbMosaic.AutoToolTip = false;
-            this.tsbMosaic.Checked = true;
-            this.tsbMosaic.CheckState = System.Windows.Forms.CheckState.Checked;
             this.tsbMosaic.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.tsbMosaic.Image = global::ImagePro.Properties.Resources._a_mosaic;
             this.tsbMosaic.ImageTransparentColor = System.Drawing.Color.Magenta;

@@ -63,6 +63,7 @@ namespace ImagePro
             // Linking only turns on when a left drag completes, after which the tool falls back to
             // the pointer.
             drawArea.Link = true;
+            if (drawArea.Owner != null) drawArea.Owner.Link_State();
             int layer = drawArea.TheLayers.ActiveLayerIndex;
             drawArea.ActiveTool = DrawArea.DrawToolType.Pointer;
             // Unless hints are turned off with "Y", the user is told linking is on and no click is

@@ -9,6 +9,8 @@ using System.Windows.Forms;
 /// into that object.
 /// </summary>
 internal class ToolMosaic : ToolObject {
+  Point startPoint;
+
   public ToolMosaic() {
     Cursor = new Cursor(GetType(), "Ellipse.cur");
   }
@@ -16,6 +18,7 @@ internal class ToolMosaic : ToolObject {
   public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e) {
     Cursor = new Cursor(GetType(), "Ellipse.cur");
 
+    startPoint = new Point(e.X, e.Y);
     Point point = drawArea.BackTrackMouse(new Point(e.X, e.Y));
     var memoryImage = new Bitmap(1, 1);
 
@@ -28,13 +31,16 @@ internal class ToolMosaic : ToolObject {
     drawArea.Cursor = Cursor;
     try {
       if (e.Button == MouseButtons.Left) {
-        Point point = drawArea.BackTrackMouse(new Point(e.X, e.Y));
+        // Mosaic_Operation turns the box by current_rotation, square to the screen: its centre is
+        // the drag's centre mapped through the pane, its size the drag's size at the pane's zoom.
+        Point point = drawArea.BackTrackMouse(new Point((startPoint.X + e.X) / 2, (startPoint.Y + e.Y) / 2));
         Console.WriteLine($"ToolMosaic-OnMouseMove, e.X={e.X}, e.Y={e.Y}");
+        int width = (int)(Math.Abs(e.X - startPoint.X) / drawArea.Zoom);
+        int height = (int)(Math.Abs(e.Y - startPoint.Y) / drawArea.Zoom);
 
         int index = drawArea.TheLayers.ActiveLayerIndex;
-        // Graphics[0] is taken as the object added on mouse down. Its handle 5 follows the
-        // pointer.
-        drawArea.TheLayers[index].Graphics[0].MoveHandleTo(point, 5);
+        // Graphics[0] is taken as the object added on mouse down.
+        ((DrawMosaic)drawArea.TheLayers[index].Graphics[0]).Rectangle = new Rectangle(point.X - width / 2, point.Y - height / 2, width, height);
         drawArea.Refresh();
       }
     } catch (Exception ex) {

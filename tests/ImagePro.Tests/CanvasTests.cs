@@ -1,9 +1,11 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using DocToolkit;
 using ImagePro;
+using ImagePro.Tests;
 using Xunit;
 
 public class CanvasTests
@@ -78,6 +80,18 @@ public class CanvasTests
         Assert.True(linkPane.Link);
         Assert.Equal(100, linkPane.Link_length, 3);
         Assert.Equal(0, linkPane.Link_LineDegree, 3);
+
+        // On a pane turned 30 degrees the mosaic is the dragged box, turned back square to the screen.
+        var turnedPane = NewPane();
+        turnedPane.Rotation = 30;
+        GlobalVar.current_rotation = -30;
+        turnedPane.ActiveTool = DrawArea.DrawToolType.Mosaic;
+        turnedPane.Drag(100, 100, 250, 220);
+        GlobalVar.current_rotation = 0;
+        Rectangle box = turnedPane.List[0].GetRectangle();
+        Assert.Equal(new Size(150, 120), box.Size);
+        Assert.Equal(turnedPane.BackTrackMouse(new Point(175, 160)), new Point(box.X + 75, box.Y + 60));
+        Assert.Equal(-30, turnedPane.List[0].Rotation);
     }
 
     [Fact]
@@ -174,5 +188,32 @@ public class CanvasTests
         Assert.Equal(new Rectangle(70, 60, 100, 60), other.List[1].GetRectangle());
         Assert.Equal("ImagePro.DrawImage", other.List[2].ToString());
         File.Delete(dtl);
+    }
+
+    static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+    [Fact]
+    public void MosaicAndLinkButtons_ShowWhatThePanesDo()
+    {
+        TestDb.Create();
+        SystemSettings.SystemParameters.ImageProNOHINT = "Y";
+        var form = new MainForm();
+        Ui.Run(() => { form.Show(); Application.DoEvents(); });
+        Call(form, "split_window", 2);
+
+        // 馬賽克: the first click arms the mosaic on the panes.
+        Call(form, "tsbMosaic_Click", form, EventArgs.Empty);
+        Assert.True(Ui.Field<ToolStripButton>(form, "tsbMosaic").Checked);
+        Assert.Equal(DrawArea.DrawToolType.Mosaic, MainForm.Drawarea_List[0].ActiveTool);
+
+        // 連動: a line drawn on pane 2 while pane 1 is active links pane 2, and the button shows it.
+        MainForm.active_form_no = 1;
+        Call(form, "tsbLink_Click", form, EventArgs.Empty);
+        DrawArea pane = MainForm.Drawarea_List[1];
+        Call(pane, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 50, 50, 0));
+        Call(pane, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 150, 50, 0));
+        Call(pane, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 150, 50, 0));
+        Assert.True(pane.Link);
+        Assert.True(Ui.Field<ToolStripButton>(form, "tsbLink").Checked);
     }
 }
