@@ -674,7 +674,7 @@ namespace ImagePro
                             using (Graphics f2_graphics = Graphics.FromImage(imgB_New))
                             {
                                 f2_graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                                f2_graphics.DrawImage(imgB, 0, 0);
+                                f2_graphics.DrawImage(imgB, 0, 0, f2_width, heigth);
                             }
 
 

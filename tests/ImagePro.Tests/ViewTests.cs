@@ -211,8 +211,13 @@ public class ViewTests
         Directory.CreateDirectory(adDir);
         try
         {
-            using (var ad = new Bitmap(300, 600)) ad.Save(Path.Combine(adDir, "ad.jpg"), ImageFormat.Jpeg);
+            using (var ad = new Bitmap(150, 300)) ad.Save(Path.Combine(adDir, "ad.jpg"), ImageFormat.Jpeg);   // smaller than the merge: scaled to its height
             Ui.Run(() => Call(form, "SaveAsImage_Click", null, EventArgs.Empty));
+            Call(form, "split_window", -2);                                    // top and bottom, into a folder of its own
+            Application.DoEvents();
+            MainForm.folderPath = Directory.CreateDirectory(Path.Combine(outDir, "stacked")).FullName;
+            Ui.Run(() => Call(form, "SaveAsImage_Click", null, EventArgs.Empty));
+            MainForm.folderPath = outDir;
         }
         finally { Directory.Delete(adDir, true); }
 
@@ -223,6 +228,11 @@ public class ViewTests
         using (var merged = new Bitmap(Directory.GetFiles(outDir, "*_Merge-Fixed.jpg")[0]))
         {
             Color centre = merged.GetPixel(merged.Width / 4, merged.Height / 2);  // the middle of pane 1: the photo's white square
+            Assert.True(centre.R > 200 && centre.G > 200 && centre.B > 200, centre.ToString());
+        }
+        using (var merged = new Bitmap(Directory.GetFiles(Path.Combine(outDir, "stacked"), "*_Merge-AD-Fixed.jpg")[0]))
+        {
+            Color centre = merged.GetPixel(merged.Width / 2, merged.Height * 3 / 4);   // between the banners, the middle of pane 2
             Assert.True(centre.R > 200 && centre.G > 200 && centre.B > 200, centre.ToString());
         }
         Assert.Equal("False", GlobalVar.Flag_Output_Mode);
