@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace ImagePro
@@ -52,19 +53,20 @@ namespace ImagePro
         {
             float c = (100f + contrast) / 100f;
             float b = brightness / 100f + 0.5f * (1f - c);
-            ColorMatrix cm = new ColorMatrix(new float[][] {
-                new float[] { c, 0, 0, 0, 0 },
-                new float[] { 0, c, 0, 0, 0 },
-                new float[] { 0, 0, c, 0, 0 },
-                new float[] { 0, 0, 0, 1, 0 },
-                new float[] { b, b, b, 0, 1 } });
+            // Each colour goes through a table kept within 0..255 (libgdiplus' ColorMatrix wraps values below 0).
+            byte[] table = new byte[256];
+            for (int i = 0; i < 256; i++) table[i] = (byte)Math.Max(0, Math.Min(255, Math.Round(c * i + b * 255)));
             Bitmap bmp = new Bitmap(src.Width, src.Height, PixelFormat.Format32bppArgb);
             using (Graphics g = Graphics.FromImage(bmp))
-            using (ImageAttributes ia = new ImageAttributes())
             {
-                ia.SetColorMatrix(cm);
-                g.DrawImage(src, new Rectangle(0, 0, src.Width, src.Height), 0, 0, src.Width, src.Height, GraphicsUnit.Pixel, ia);
+                g.DrawImage(src, new Rectangle(0, 0, src.Width, src.Height), 0, 0, src.Width, src.Height, GraphicsUnit.Pixel);
             }
+            BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+            byte[] pixels = new byte[data.Stride * data.Height];
+            Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+            for (int i = 0; i < pixels.Length; i++) if (i % 4 != 3) pixels[i] = table[pixels[i]];   // B, G, R; A stays
+            Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
+            bmp.UnlockBits(data);
             switch (((quarterTurns % 4) + 4) % 4)
             {
                 case 1: bmp.RotateFlip(RotateFlipType.Rotate90FlipNone); break;

@@ -739,7 +739,11 @@ String TEL_OFFICE = "", String CMEMO = "", String ADDRESS = "")
                         read_image(active_form_no -1, GlobalVar.ImageTransfer_File);
                     }
 
-                    ((DrawImage)Drawarea_List[active_form_no - 1].TheLayers[laynum].Graphics[imageindex]).TheImage = (Bitmap)GlobalVar.ImageTransfer_export.Clone();       // 把修改過的影像 copy into 圖形裡
+                    DrawImage drawImage = (DrawImage)Drawarea_List[active_form_no - 1].TheLayers[laynum].Graphics[imageindex];
+                    drawImage.TheImage = (Bitmap)GlobalVar.ImageTransfer_export.Clone();       // 把修改過的影像 copy into 圖形裡
+                    // A turned photo takes its own size, and the pane is fitted to it again.
+                    drawImage.Rectangle = new Rectangle(drawImage.Rectangle.Location, drawImage.TheImage.Size);
+                    fit_drawarea(Drawarea_List[active_form_no - 1]);
 
                     DoMouseClick();
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using ImagePro;
@@ -133,26 +134,36 @@ namespace ImagePro.Tests
         }
 
         [Fact]
-        public void PhotoAdjustment_BrightensAndTurnsTheImage_AndCancelLeavesNoResult()
+        public void PhotoAdjustment_AdjustsAndTurnsThePanePhoto_AndCancelLeavesNoResult()
         {
+            string file = Path.Combine(TestDb.Create(), "photo.png");
             using (var bmp = new Bitmap(40, 20))
             {
-                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.FromArgb(100, 100, 100));
-                using (var frm = new ImageTransfer())
+                using (Graphics g = Graphics.FromImage(bmp))
                 {
-                    frm.LoadImage(bmp);
-                    Ui.Run(() => frm.ShowDialog(), f =>
-                    {
-                        if (f != frm) return false;
-                        Ui.Field<TrackBar>(f, "tbBrightness").Value = 20;
-                        Ui.Click(f, "btnRotate");
-                        Ui.Click(f, "btnOK");
-                        return true;
-                    });
+                    g.Clear(Color.FromArgb(100, 100, 100));
+                    g.FillRectangle(Brushes.Black, 30, 0, 10, 20);
                 }
+                bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                var main = new MainForm();
+                Ui.Run(() => { main.Show(); Application.DoEvents(); });
+                main.Next_form_no = 1;
+                main.Image_Click_from_PB(file);
+                Ui.Run(() => typeof(MainForm).GetMethod("muImageTransfer_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty }), f =>
+                {
+                    if (!(f is ImageTransfer)) return false;
+                    Ui.Field<TrackBar>(f, "tbBrightness").Value = 20;
+                    Ui.Field<TrackBar>(f, "tbContrast").Value = 50;
+                    Ui.Click(f, "btnRotate");
+                    Ui.Click(f, "btnOK");
+                    return true;
+                });
                 Assert.True(GlobalVar.ImageTransfer_export_OK);
-                Assert.Equal(new Size(20, 40), GlobalVar.ImageTransfer_export.Size);
-                Assert.InRange(GlobalVar.ImageTransfer_export.GetPixel(5, 5).R, 150, 155);
+                var photo = (DrawImage)MainForm.Drawarea_List[0].TheLayers[0].Graphics.Items.First(o => o is DrawImage);
+                Assert.Equal(new Size(20, 40), photo.TheImage.Size);
+                Assert.Equal(new Size(20, 40), photo.GetRectangle().Size);          // the pane shows it in its own proportions
+                Assert.InRange(photo.TheImage.GetPixel(5, 5).R, 135, 140);          // 1.5 x 100 + 51 - 64
+                Assert.Equal(0, photo.TheImage.GetPixel(5, 35).R);                  // black stays black: 0 + 51 - 64 is clamped
 
                 using (var frm = new ImageTransfer())
                 {
