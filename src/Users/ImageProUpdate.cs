@@ -75,8 +75,7 @@ namespace ImagePro.Users
         {
             try
             {
-                // The check reads the text box, but the batch file copies from the stored setting,
-                // which only the folder browser updates.
+                // The batch file copies the folder of the text box, the one checked here.
                 if (GlobalVar.DirectoryFileExists(txtImageProUpdatePath.Text) == false)
                 {
                     FlexibleMessageBox.Show(GlobalVar.get_msg("作業失敗") + "\n目錄不存在 : " + SystemSettings.SystemParameters.ImageProUpdatePath, "軟體更新檔設定作業");
@@ -86,7 +85,7 @@ namespace ImagePro.Users
                     // /E copies subfolders, including empty ones, and /Y overwrites without
                     // asking. Paths are quoted for spaces, e.g. XCOPY /E /Y "D:\Upd"
                     // "C:\ImagePro".
-                    string str = "XCOPY /E /Y \"" + SystemSettings.SystemParameters.ImageProUpdatePath + "\" \"" + Application.StartupPath + "\"\r\n";
+                    string str = "XCOPY /E /Y \"" + txtImageProUpdatePath.Text + "\" \"" + Application.StartupPath + "\"\r\n";
                     str += "ECHO ImagePro Update is Done\r\n";
                     // PAUSE keeps the console open so the user can read the XCOPY result.
                     str += "PAUSE";
@@ -113,6 +112,7 @@ namespace ImagePro.Users
         }
         public static void CreateShortcut(string shortcutName, string shortcutPath, string targetFileLocation)
         {
+            MainForm.CreateShortcut(shortcutName, shortcutPath, targetFileLocation);
         }
         private void appShortcutToDesktop(string name, string path)//創捷徑
         {

@@ -42,18 +42,20 @@ namespace ImagePro.Tests
         }
 
         [Fact]
-        public void Update_WritesTheCopyBatch_ToTheProgramFolderAndTheDesktop()
+        public void Update_WritesTheCopyBatchOfTheTypedFolder_ToTheProgramFolderAndTheDesktop_AndTheShortcut()
         {
             string dir = TestDb.Create();
             string update = Directory.CreateDirectory(Path.Combine(dir, "update")).FullName;
-            SystemSettings.SystemParameters.ImageProUpdatePath = update;
+            SystemSettings.SystemParameters.ImageProUpdatePath = dir;
             string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             Directory.CreateDirectory(desktop);
             File.Delete(Path.Combine(desktop, "ImageProUpdate.bat"));
+            File.Delete(Path.Combine(desktop, "ImagePro.lnk"));
 
             string log = Ui.Run(() => new ImageProUpdate(), f =>
             {
                 if (!(f is ImageProUpdate)) return false;
+                Ui.Field<TextBox>(f, "txtImageProUpdatePath").Text = update;     // typed over the stored folder
                 Ui.Click(f, "btnOK");
                 return true;
             });
@@ -62,6 +64,7 @@ namespace ImagePro.Tests
             string bat = File.ReadAllText(Path.Combine(desktop, "ImageProUpdate.bat"), Encoding.GetEncoding("big5"));
             Assert.StartsWith("XCOPY /E /Y \"" + update + "\" \"" + Application.StartupPath + "\"", bat);
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "ImageProUpdate.bat")));
+            Assert.Contains("TargetPath=" + typeof(MainForm).Assembly.Location, File.ReadAllText(Path.Combine(desktop, "ImagePro.lnk")));
         }
 
         [Fact]
