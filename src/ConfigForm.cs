@@ -163,6 +163,8 @@ namespace ImagePro
                         transaction.Commit();
                     }
                 }
+                // 同 傳送參數設定: 參數放進 SETUP, 只更新 SETUP 的儲存才有列可改; 設定檔不設的 (NotInSettingFile) 仍是預設值
+                MainForm.send_parameters();
                 return true;
             }
             catch (Exception ex)

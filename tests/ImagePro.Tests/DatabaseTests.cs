@@ -131,6 +131,24 @@ namespace ImagePro.Tests
         }
 
         public static long Count(string table) => Convert.ToInt64(Query("SELECT COUNT(*) FROM " + table).Rows[0][0]);
+
+        /// <summary>A new database as the start makes it: ConfigForm.Start on a new folder, with new settings as a new process has them.</summary>
+        public static string Start()
+        {
+            Dir = Path.Combine(Path.GetTempPath(), "ipnew_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Dir);
+            System.IO.File.WriteAllText(Path.Combine(Dir, ConfigForm.SettingFileName), "[imgpro_System]\r\nDATABASETYPE=SQLITE\r\nDATABASE=TESTDB\r\n");
+            Restart();
+            return Dir;
+        }
+
+        /// <summary>The next start on the same folder (the caller puts the settings objects back).</summary>
+        public static void Restart()
+        {
+            GlobalVar.sqlDataAccess.Diconnection();
+            SystemSettings.SystemParameters = new SystemParameter();
+            Assert.True(ConfigForm.Start(Dir));
+        }
     }
 
     public class DatabaseTests
@@ -296,6 +314,29 @@ namespace ImagePro.Tests
             string log = Ui.Run(() => { using (var f = new DatabaseTransfer(false)) ok = f.Transfer(true); });
             Assert.False(ok);
             Assert.Contains("無法連接資料庫", log);
+        }
+
+        [Fact]
+        public void AccountExport_MonthEnd_OnANewDatabase_IsThereAfterARestart()
+        {
+            var p = SystemSettings.SystemParameters;
+            try
+            {
+                TestDb.Start();
+                string end = null;
+                Ui.Run(() =>
+                {
+                    using (var f = new ImagePro.ClassLibrary.AccountExport())
+                    {
+                        f.Show();
+                        end = Ui.Field<TextBox>(f, "txtEndDate").Text;
+                        Ui.Click(f, "btnSUM");
+                    }
+                });
+                TestDb.Restart();
+                Assert.Equal(end, SystemSettings.SystemParameters.ImageProACCOUNTLASTDATE);
+            }
+            finally { SystemSettings.SystemParameters = p; }
         }
     }
 }

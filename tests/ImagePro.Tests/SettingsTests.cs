@@ -208,5 +208,23 @@ namespace ImagePro.Tests
             Assert.Equal(2, log.Split(new[] { nokey }, StringSplitOptions.None).Length - 1);
             Assert.Equal(dueDate, SystemSettings.SystemParameters.ImageProDUEDATE);
         }
+
+        [Fact]
+        public void ParameterEditor_OnANewDatabase_ListsItsItems_AndInsertTakesTheGroup()
+        {
+            TestDb.Start();
+            SystemSettings.SystemParameters.ImageProENGINEER = "Y";
+            Ui.Run(() =>
+            {
+                using (var f = new ParameterForm())
+                {
+                    f.Show();
+                    Application.DoEvents();
+                    Assert.Equal("imgpro_System", Ui.Field<DataGridView>(f, "grdItems").Rows[0].Cells[2].Value);   // the first group's items
+                    Tsb(f, "btnInsert");
+                    Assert.Equal("imgpro_System", Ui.Field<TextBox>(f, "txtGROUP_ID").Text);
+                }
+            });
+        }
     }
 }
