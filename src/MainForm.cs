@@ -551,7 +551,7 @@ namespace ImagePro
             this.Location = new System.Drawing.Point(40, 0);
             this.Size = new Size(nw, hw);
 
-            this.cmbPPTTYPE.Text = "1";
+            this.cmbPPTTYPE.Text = SystemSettings.SystemParameters.PPT_TYPE;
 
             // Maximizing here means the computed size and location only apply when the window is
             // later restored.

@@ -121,6 +121,8 @@ public class OutputTests
         n = Math.Min((screen.Width - 382) / 16, (screen.Height - 136) / 9) + 1;
         Assert.Equal(new Rectangle(40, 0, 326 + 16 * n, 87 + 9 * n), form.Bounds);
         Assert.Equal("2", Setup("PPT_TYPE"));
+        using (var next = new MainForm())               // the next start: PPT_TYPE from SETUP stands
+            Assert.Equal("2", Ui.Field<ComboBox>(next, "cmbPPTTYPE").Text);
         Assert.Equal("2", SystemSettings.SystemParameters.PPT_TYPE);
     }
 
