@@ -74,8 +74,7 @@ namespace ImagePro
                     Graphics.FromImage(rightHalf).CopyFromScreen(new Point(panelLocationOnScreen.X + panelWidth / 2, panelLocationOnScreen.Y), new Point(0, 0), new Size(panelWidth / 2, panelHeight), CopyPixelOperation.SourceCopy);
                 }
                 
-                // Map_type 1 writes nothing here, yet the slide step below still reads the
-                // _Merge-Fixed files in temp, which this path does not write.
+                // Map_type 1 writes nothing here; the slide step below then uses pptFilePath.
                 if (map_type != 1)
                 {
                     // 保存每個部分為圖片文件
@@ -415,6 +414,8 @@ Console.WriteLine(Convert.ToString(layout.Height));
 Console.WriteLine(Convert.ToString(layout.Width));
 Console.WriteLine("");
 
+            // One pane (map_type 1) has no _Merge-Fixed files: the slide gets that pane's picture.
+            string Mfilename = map_type == 1 ? pptFilePath : Path.GetDirectoryName(Application.ExecutablePath) + "\\temp\\Imagepro_Merge-Fixed.jpg";
             // With banner text set, the title gets that text and the picture fills the body
             // placeholder's box. Both branches insert the same file.
             if (SystemSettings.SystemParameters.PPT_TEXT != "")
@@ -426,11 +427,11 @@ Console.WriteLine("");
                 Microsoft.Office.Interop.PowerPoint.Shape pptslide = slide.Shapes[2];            
                 if (cmbPPTTYPE.Text == "1")
                 {
-                    slide.Shapes.AddPicture(Path.GetDirectoryName(Application.ExecutablePath) + "\\temp\\Imagepro_Merge-Fixed.jpg", MsoTriState.msoFalse, MsoTriState.msoTrue, pptslide.Left, pptslide.Top, pptslide.Width, pptslide.Height);
+                    slide.Shapes.AddPicture(Mfilename, MsoTriState.msoFalse, MsoTriState.msoTrue, pptslide.Left, pptslide.Top, pptslide.Width, pptslide.Height);
                 }
                 else
                 {
-                    slide.Shapes.AddPicture(Path.GetDirectoryName(Application.ExecutablePath) + "\\temp\\Imagepro_Merge-Fixed.jpg", MsoTriState.msoFalse, MsoTriState.msoTrue, pptslide.Left, pptslide.Top, pptslide.Width, pptslide.Height);
+                    slide.Shapes.AddPicture(Mfilename, MsoTriState.msoFalse, MsoTriState.msoTrue, pptslide.Left, pptslide.Top, pptslide.Width, pptslide.Height);
                 }
                    
             }
@@ -453,10 +454,10 @@ Console.WriteLine("");
                 Microsoft.Office.Interop.PowerPoint.Shape pptslide = slide.Shapes[2];            
 
 
-                string Sfilename = Path.GetDirectoryName(Application.ExecutablePath) + "\\temp\\Imagepro_Merge-Fixed.jpg";
-                // Only slide type "1" uses the 1200x900 4:3 file; the others use the joined file
-                // at its own size.
-                if (cmbPPTTYPE.Text == "1")
+                string Sfilename = Mfilename;
+                // Only slide type "1" with two panes uses the 1200x900 4:3 file; the others use
+                // the joined file (or the pane's picture) at its own size.
+                if (cmbPPTTYPE.Text == "1" && map_type != 1)
                 {
                     Sfilename = Path.GetDirectoryName(Application.ExecutablePath) + "\\temp\\Imagepro_Merge-Fixed_43.jpg";
                 }

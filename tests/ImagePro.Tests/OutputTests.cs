@@ -102,6 +102,13 @@ public class OutputTests
         Assert.Equal(2, deck.Slides.Count);
         Assert.Equal(rows + 2, TestDb.Count("ZIPLOG"));
         Assert.Equal(shown + 2, int.Parse(count.Text));
+
+        // One pane: the slide gets that pane's picture, not the two-pane files left in temp.
+        typeof(MainForm).GetMethod("split_window", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { 1 });
+        SystemSettings.SystemParameters.PPT_TEXT = "手術前手術後";
+        Ui.Run(() => Call("tsbPPT_Click"));
+        Assert.Equal(3, deck.Slides.Count);
+        Assert.Equal(File.ReadAllBytes(Path.Combine(temp, "imagepro_ppt.jpg")), deck.Slides[3].Shapes.Last().PictureData);
     }
 
     [Fact]
