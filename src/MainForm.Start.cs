@@ -67,7 +67,7 @@ namespace ImagePro
             {
                 if (names[i] != "") items[i].Text = names[i];
                 items[i].Visible = files[i] != "";
-                if (items[i].Visible) AD_MAX++;
+                if (files[i] != "") AD_MAX++;
             }
             muShow.Visible = AD_MAX > 0;
 

@@ -139,6 +139,10 @@ public class OutputTests
         string pdf = Path.Combine(Dir, "demo.pdf");
         File.WriteAllText(pdf, "%PDF-1.4\n%%EOF\n");
         SystemSettings.SystemParameters.MUSHOW3_FILE = pdf;
+        typeof(MainForm).GetMethod("MUSHOW_AD_play_init", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        Assert.True(Ui.Field<ToolStripMenuItem>(form, "muShow").Available);   // 產品 lists the items that have a file
+        Assert.True(Ui.Field<ToolStripMenuItem>(form, "muShow3").Available);
+        Assert.False(Ui.Field<ToolStripMenuItem>(form, "muShow1").Available);
         string loaded = null;
 
         Ui.Run(() => Call("muShow3_Click"), f =>
