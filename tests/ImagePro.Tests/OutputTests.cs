@@ -102,6 +102,13 @@ public class OutputTests
         Assert.Equal(2, deck.Slides.Count);
         Assert.Equal(rows + 2, TestDb.Count("ZIPLOG"));
         Assert.Equal(shown + 2, int.Parse(count.Text));
+
+        // One pane: the slide gets that pane's picture, not the two-pane files left in temp.
+        typeof(MainForm).GetMethod("split_window", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { 1 });
+        SystemSettings.SystemParameters.PPT_TEXT = "手術前手術後";
+        Ui.Run(() => Call("tsbPPT_Click"));
+        Assert.Equal(3, deck.Slides.Count);
+        Assert.Equal(File.ReadAllBytes(Path.Combine(temp, "imagepro_ppt.jpg")), deck.Slides[3].Shapes.Last().PictureData);
     }
 
     [Fact]
@@ -121,6 +128,8 @@ public class OutputTests
         n = Math.Min((screen.Width - 382) / 16, (screen.Height - 136) / 9) + 1;
         Assert.Equal(new Rectangle(40, 0, 326 + 16 * n, 87 + 9 * n), form.Bounds);
         Assert.Equal("2", Setup("PPT_TYPE"));
+        using (var next = new MainForm())               // the next start: PPT_TYPE from SETUP stands
+            Assert.Equal("2", Ui.Field<ComboBox>(next, "cmbPPTTYPE").Text);
         Assert.Equal("2", SystemSettings.SystemParameters.PPT_TYPE);
     }
 
@@ -130,6 +139,10 @@ public class OutputTests
         string pdf = Path.Combine(Dir, "demo.pdf");
         File.WriteAllText(pdf, "%PDF-1.4\n%%EOF\n");
         SystemSettings.SystemParameters.MUSHOW3_FILE = pdf;
+        typeof(MainForm).GetMethod("MUSHOW_AD_play_init", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        Assert.True(Ui.Field<ToolStripMenuItem>(form, "muShow").Available);   // 產品 lists the items that have a file
+        Assert.True(Ui.Field<ToolStripMenuItem>(form, "muShow3").Available);
+        Assert.False(Ui.Field<ToolStripMenuItem>(form, "muShow1").Available);
         string loaded = null;
 
         Ui.Run(() => Call("muShow3_Click"), f =>
