@@ -83,7 +83,7 @@ namespace ImagePro.Tests
         }
 
         /// <summary>A DICOM Part-10 file, explicit VR little endian, one grey frame.</summary>
-        private static void WriteDicom(string path, int bits, int rows, int cols, Func<int, int> pixel)
+        internal static void WriteDicom(string path, int bits, int rows, int cols, Func<int, int> pixel)
         {
             using (var w = new BinaryWriter(File.Create(path)))
             {

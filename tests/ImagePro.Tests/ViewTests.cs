@@ -155,7 +155,7 @@ public class ViewTests
         // A .dcm becomes a .jpg beside it; a .pro (or .dtl) in pro/ lays its marks over the picture in the folder above.
         string pic = Path.Combine(Path.GetTempPath(), "ipview_" + Guid.NewGuid().ToString("N"), "Pic");
         Directory.CreateDirectory(Path.Combine(pic, "pro"));
-        typeof(FilesTests).GetMethod("WriteDicom", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Path.Combine(pic, "Scan8.dcm"), 8, 20, 10, (Func<int, int>)(i => i) });
+        FilesTests.WriteDicom(Path.Combine(pic, "Scan8.dcm"), 8, 20, 10, i => i);
         Ui.Run(() => Key(Keys.F3), file: Path.Combine(pic, "Scan8.dcm"));
         Assert.Equal(Path.Combine(pic, "Scan8.jpg"), Pane(1).Imagefile);
         Assert.Equal(new Size(10, 20), Photo(1).TheImage.Size);
