@@ -19,6 +19,8 @@ namespace ImagePro
 
         // 到期日、儲值點數與除錯/工程模式只放在 SETUP 與保護鎖, 不由設定檔讀入
         private static readonly string[] NotInSettingFile = { "ImageProDUEDATEON", "ImageProDUEDATE", "ImageProDUEDATEBEFORE", "ImageProPREDUEDATE", "ImageProPREPAIDREMAIN", "ImageProPREPAIDON", "ImageProDEBUG", "ImageProENGINEER" };
+        // 連接資料庫的設定只放在設定檔: 不送進 SETUP, SETUP 裡有的也不蓋過設定檔
+        internal static readonly string[] NotInSETUP = { "DATABASETYPE", "SERVERPATH", "SERVER", "DATABASE", "PORT", "USERID", "PASSWORD", "SQLITEPASSWORD" };
 
         private Label lblStatus;
         private ComboBox cmbEmployee;
@@ -189,6 +191,7 @@ namespace ImagePro
             }
             foreach (DataRow row in dt.Rows)
             {
+                if (NotInSETUP.Contains(row["CNAME"].ToString())) continue;
                 GlobalVar.SetParameter(row["GROUP_ID"].ToString(), row["CNAME"].ToString(), row["DATA"].ToString());
             }
             Console.WriteLine("ConfigForm - SETUP rows loaded = " + dt.Rows.Count);

@@ -120,7 +120,7 @@ namespace ImagePro.Tests
         [Fact]
         public void DBPassword_EncryptsTheDatabase_AndTheProgramStillReadsIt()
         {
-            TestDb.Exec("INSERT INTO EMPLOYEE (EMP_NO, CNAME) VALUES ('admin', 'admin')");
+            TestDb.Exec("INSERT INTO EMPLOYEE (EMP_NO, CNAME) VALUES ('admin', 'admin'); INSERT INTO SETUP (GROUP_ID, CNAME, DATA) VALUES ('imgpro_System', 'SQLITEPASSWORD', '')");
             Assert.Equal(1, GlobalVar.sqlDataAccess.Query("SELECT * FROM EMPLOYEE").Rows.Count);   // the program's connection is open
 
             string ini = Path.Combine(Application.StartupPath, ConfigForm.SettingFileName);   // the settings file keeps the password
@@ -149,6 +149,7 @@ namespace ImagePro.Tests
             SystemSettings.SystemParameters = new SystemParameter();
             File.WriteAllText(start, setting + "s3cret\r\n");
             Assert.True(ConfigForm.Start(dir));
+            Assert.Equal("s3cret", SystemSettings.SystemParameters.SQLITEPASSWORD);   // an old SETUP row does not override the settings file
             GlobalVar.sqlDataAccess.Diconnection();
             File.WriteAllText(start, setting + "wrong\r\n");
             Assert.Contains(GlobalVar.get_msg("無法連接資料庫，請檢查ini檔案，資料庫設定有誤，或資料庫未啟動"), Ui.Run(() => Assert.False(ConfigForm.Start(dir))));
