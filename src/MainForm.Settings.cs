@@ -93,7 +93,7 @@ namespace ImagePro
                 foreach (PropertyInfo pi in settings[i].GetType().GetProperties())
                 {
                     // ImageProPREPAIDREMAIN 在 SETUP 是加密的, 由 Get_ImageProPREPAIDREMAIN 處理
-                    if (pi.PropertyType != typeof(string) || !pi.CanWrite || pi.Name == "ImageProPREPAIDREMAIN" || ConfigForm.NotInSETUP.Contains(pi.Name)) continue;
+                    if (pi.PropertyType != typeof(string) || !pi.CanWrite || pi.Name == "ImageProPREPAIDREMAIN" || !ParameterForm.SetupNames.Contains(pi.Name) || ConfigForm.NotInSETUP.Contains(pi.Name)) continue;
                     if (GlobalVar.sqlDataAccess.AddSetupParamterIfNotExisted(groups[i], pi.Name, (string)pi.GetValue(settings[i], null) ?? "", pi.Name))
                         count++;
                 }

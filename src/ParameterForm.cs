@@ -705,6 +705,27 @@ namespace ImagePro
             Close();
         }
 
+        // SETUP 的參數名稱: CompareSetting_DB_and_Inifile 有 case 的 (其他名稱在這裡會跳出訊息), 傳送參數設定只送這些
+        internal static readonly string[] SetupNames = {
+            "ImageProNOHINT", "ImageProLINKAUTOADJUST", "ImageProIMG", "PPT_TEXT", "PPT_SCALE", "PPT_TYPE",
+            "PPT_BOUNDARY", "PPT_BURST_COUNT", "ImageProDirEnable", "ImageProDirsOnly", "ImageProDirDefault",
+            "ImageProMANUAL", "ImageProCOMPANY", "ImageProSALE", "SourceDrive", "SourcePath", "BackupDrive",
+            "BackupPath", "ImageProDUEDATE", "ImageProDUEDATEBEFORE", "ImageProPREDUEDATE", "ImageProDUEDATEON",
+            "ImageProKeyProDisable", "ImageProSAMPLE", "ImageProVERSION", "ImageProToolStripSizeAUTO",
+            "ImageProToolStripSize", "ImageProDEBUG", "LANGUAGE_SETTING", "LANGUAGE", "ToolStripStatus", "SERVERPATH",
+            "PhotoSourceDirectory", "PhotoTargetDirectory", "DefaultDatabaseBackupPath", "DefaultDatabaseCopyPath",
+            "AutoDatabaseBackup", "EnableLoginForm", "ImageProKeyProMACEnable", "CheckCPATH_ON", "CheckCPATH_DELETE",
+            "CheckDirectoryExistbyIP", "CheckDirectoryExistbyIP_timeout", "ImageProCUSTOMER", "ImageProCUSTOM",
+            "ImageProImportEnable", "ImageProImportFile", "ImageProImportUpdateFile", "CorrectionSize",
+            "Polygon_minDistance", "PatientAutoCHART_CODE", "PatientIDCARDcheck", "PatientIDCARDdupcheck",
+            "DatabaseRestore", "ImageProUpdatePath", "ImageProADON", "ImageProADBUTTOMON", "ImageProADInterval",
+            "ImageProACCOUNTDATE", "ImageProACCOUNTID", "ImageProACCOUNTLASTDATE", "ImageProACCOUNTSUM",
+            "ImageProPREPAIDON", "ImageProPREPAIDREMAIN", "PhotoSourcePath", "PhotoRemoveSource", "PhotoCopySource",
+            "PhotoSourceCopyPath", "PhotoSavePath", "PhotoSaveCopy", "PhotoSaveCopyPath", "DefaultWaterMarkPath",
+            "DefaultSlidePath", "VideoSourcePath", "VideoRemoveSource", "VideoCopySource", "VideoSourceCopyPath",
+            "VideoSavePath", "VideoSaveCopy", "VideoSaveCopyPath", "VideoSnapshotPath"
+        };
+
         // 讀取字串，回報T or F
         private Boolean CompareSetting_DB_and_Inifile(string columnName, string value)
         {

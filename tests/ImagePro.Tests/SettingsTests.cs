@@ -235,7 +235,7 @@ namespace ImagePro.Tests
         {
             TestDb.Start();
             SystemSettings.SystemParameters.ImageProENGINEER = "Y";
-            Ui.Run(() =>
+            Assert.DoesNotContain("NOT FOUND", Ui.Run(() =>
             {
                 using (var f = new ParameterForm())
                 {
@@ -245,7 +245,7 @@ namespace ImagePro.Tests
                     Tsb(f, "btnInsert");
                     Assert.Equal("imgpro_System", Ui.Field<TextBox>(f, "txtGROUP_ID").Text);
                 }
-            });
+            }));   // SETUP holds the names that the editor knows
         }
     }
 }
