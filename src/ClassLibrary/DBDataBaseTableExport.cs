@@ -127,7 +127,7 @@ namespace ImagePro.ClassLibrary
                             for (int j = 0; j < iCount; j++)
                             {
                                 // 20200527 for CSV file
-                                if (!Convert.IsDBNull(row[j])) exportesw.Write("\"" + row[j].ToString() + "\"");
+                                if (!Convert.IsDBNull(row[j])) exportesw.Write("\"" + row[j].ToString().Replace("\"", "\"\"") + "\"");
                                 // The delimiter goes only between fields: three columns give two
                                 // delimiters per line and none at the end.
                                 if (j < iCount - 1) exportesw.Write(fileDelimiter);
