@@ -104,7 +104,7 @@ namespace ImagePro.ClassLibrary
                                 // "1",,"".
                                 if (!Convert.IsDBNull(row[i]))
                                 {
-                                    writer.Write("\"" + row[i].ToString() + "\"");
+                                    writer.Write("\"" + row[i].ToString().Replace("\"", "\"\"") + "\"");
                                 }
                                 if (i < colCount - 1)
                                 {
