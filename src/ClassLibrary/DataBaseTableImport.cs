@@ -88,9 +88,9 @@ namespace ImagePro.ClassLibrary
                         for (int j = 1; j <= cols; j++)
                         {
                             Excel.Range range1 = (Excel.Range)range.Cells[i, j];
-                            // Excel cells are 1-based while DataRow columns are 0-based. Any empty
-                            // cell throws here and makes the whole read return null.
-                            dr[j - 1] = ((Excel.Range)range.Cells[i, j]).Value2.ToString();
+                            // Excel cells are 1-based while DataRow columns are 0-based. An empty
+                            // cell is stored as an empty string.
+                            dr[j - 1] = Convert.ToString((object)((Excel.Range)range.Cells[i, j]).Value2);
                         }
                         dt.Rows.Add(dr);
                     }
