@@ -642,10 +642,10 @@ namespace ImagePro.ClassLibrary
             }
             //透過 MSSQL DELETE 刪除所有資料
             string cmd = "DELETE FROM [" + TableName.Replace("]", "]]") + "];";
-            MSSQL_Execute(Oconnect_string, cmd);
+            if (!MSSQL_Execute(Oconnect_string, cmd)) return false;
 
             //將 dt 寫入 MSSQL 
-            MSSQL_BulkInsertDataTable(dt, Oconnect_string, TableName);
+            if (!MSSQL_BulkInsertDataTable(dt, Oconnect_string, TableName)) return false;
 
 
             return true;
