@@ -19,7 +19,14 @@ namespace ClassLibrary
 				aNode = new TreeNode(subDir.Name, 0, 0);
 				aNode.Tag = subDir;
 				aNode.ImageKey = "folder";
-				subSubDirs = subDir.GetDirectories();
+				try
+				{
+					subSubDirs = subDir.GetDirectories();
+				}
+				catch (UnauthorizedAccessException)
+				{
+					subSubDirs = new DirectoryInfo[0];
+				}
 				if (subSubDirs.Length != 0)
 				{
 					GetDirectories(subSubDirs, aNode);
