@@ -82,8 +82,8 @@ namespace ClassLibrary
             // With zero or one picture selected there can be no differing dates, and the early
             // return also keeps index 0 from being read on an empty list.
             if (SelectedPictures.Count <= 1) return false;
-            // Image.Tag must still hold the file path as set by ShowFolderImages. After
-            // ShowPictures it holds an index string instead.
+            // Image.Tag must still hold the file path as set by ShowFolderImages. ShowPictures
+            // keeps that path and gives an index string only to pictures without one.
             string path = (string)SelectedPictures[0].Image.Tag;
             string firstDate = GetTakePicDate(path);
 
@@ -331,7 +331,7 @@ namespace ClassLibrary
                 var folder = new DirectoryInfo(folderpath);
 
                 // Matches subfolders at any depth whose names contain name. A folder that matches
-                // both as itself and through a matching parent with allflag set is listed twice.
+                // both as itself and through a matching parent with allflag set is listed once.
                 foreach (var subfolder in folder.GetDirectories("*" + name + "*.*", SearchOption.AllDirectories))
                 {
                     FileInfo[] files;
@@ -355,7 +355,8 @@ namespace ClassLibrary
 
                     foreach (var file in files)
                     {
-                        imgTuple.Add(new Tuple<string, string, string>(file.FullName, file.Extension, GetTakePicDateTime(file.FullName)));
+                        if (!imgTuple.Exists(t => t.Item1 == file.FullName))
+                            imgTuple.Add(new Tuple<string, string, string>(file.FullName, file.Extension, GetTakePicDateTime(file.FullName)));
                     }
                 }
 
@@ -867,7 +868,7 @@ namespace ClassLibrary
 
                             cNumOfPicture++;
 
-                            imgFromFile.Dispose();
+                            imgFromFile = null;
                         }
                         catch (Exception ex)
                         {
@@ -1058,8 +1059,9 @@ namespace ClassLibrary
                     // Tags are renumbered to the new order, so shift ranges stay valid after
                     // deletions.
                     Pictures[i].Tag = i;
-                    // From here on Image.Tag is the index as a string, not the file path.
-                    Pictures[i].Image.Tag = i.ToString();
+                    // Pictures without an existing file path get the index as a string in Image.Tag.
+                    if (!File.Exists(Pictures[i].Image.Tag as string))
+                        Pictures[i].Image.Tag = i.ToString();
 
                     Pictures[i].Click -= new System.EventHandler(ClickImage_EventHandler); //防止多重註冊
                     Pictures[i].Click += new System.EventHandler(ClickImage_EventHandler);
