@@ -84,6 +84,7 @@ namespace ClassLibrary
             catch (Exception Ex)
             {
                 Console.WriteLine("JpegMetadataAdapter() filename = " + path + ", Exceooption = " + Ex.Message);
+                throw;
             }
         }
 
