@@ -42,9 +42,10 @@ namespace ImagePro
                         string newCHART_CODE = dr["CHART_CODE"].ToString();
 
                         // A Western date such as "2021/05/03" is 10 characters, while a Taiwanese
-                        // date such as "110/05/03" is at most 9. This length test is what keeps
-                        // already converted rows from gaining 1911 again when the migration is
-                        // rerun.
+                        // date such as "110/05/03" is at most 9. A Western date with a one-digit
+                        // month or day can also be 9 or fewer, so the year-length test below is
+                        // what keeps already converted rows from gaining 1911 again when the
+                        // migration is rerun.
                         if (newCDATE.Length <= 9)
                         {
                             // isUpdate is set as soon as a slash is seen, before the year is
@@ -58,7 +59,7 @@ namespace ImagePro
                                 // [1] or [2] throws, and the outer catch ends the whole method
                                 // with false.
                                 string[] newCDATEs = newCDATE.Split('/');
-                                if (int.TryParse(newCDATEs[0], out int _t))
+                                if (newCDATEs[0].Length <= 3 && int.TryParse(newCDATEs[0], out int _t))
                                 {
                                     // Taiwanese year plus 1911 gives the Western year, with the
                                     // slashes kept. For example, "110/05/03" becomes "2021/05/03",
@@ -741,9 +742,9 @@ namespace ImagePro
                                 if (int.TryParse(newBEGDATEs[0], out int _t))
                                 {
                                     // The year plus 1911 is joined to the month and day without
-                                    // separators. Single-digit parts are not padded, so "110/5/3"
-                                    // becomes "202153".
-                                    newBEGDATE = (int.Parse(newBEGDATEs[0]) + 1911).ToString() + newBEGDATEs[1] + newBEGDATEs[2];
+                                    // separators. Single-digit parts are padded, so "110/5/3"
+                                    // becomes "20210503".
+                                    newBEGDATE = (int.Parse(newBEGDATEs[0]) + 1911).ToString() + newBEGDATEs[1].PadLeft(2, '0') + newBEGDATEs[2].PadLeft(2, '0');
                                     dtUpdate = true;
                                 }
                             }
@@ -770,7 +771,7 @@ namespace ImagePro
                                 string[] newENDDATEs = newENDDATE.Split('/');
                                 if (int.TryParse(newENDDATEs[0], out int _t))
                                 {
-                                    newENDDATE = (int.Parse(newENDDATEs[0]) + 1911).ToString() + newENDDATEs[1] + newENDDATEs[2];
+                                    newENDDATE = (int.Parse(newENDDATEs[0]) + 1911).ToString() + newENDDATEs[1].PadLeft(2, '0') + newENDDATEs[2].PadLeft(2, '0');
                                     dtUpdate = true;
                                 }
                             }
@@ -795,7 +796,7 @@ namespace ImagePro
                             string[] newBIRTHDAYs = newBIRTHDAY.Split('/');
                             if (int.TryParse(newBIRTHDAYs[0], out int _t))
                             {
-                                newBIRTHDAY = (int.Parse(newBIRTHDAYs[0]) + 1911).ToString() + newBIRTHDAYs[1] + newBIRTHDAYs[2];
+                                newBIRTHDAY = (int.Parse(newBIRTHDAYs[0]) + 1911).ToString() + newBIRTHDAYs[1].PadLeft(2, '0') + newBIRTHDAYs[2].PadLeft(2, '0');
                                 dtUpdate = true;
                             }
                         }
@@ -882,7 +883,7 @@ namespace ImagePro
                                 string[] newFIRSTDATEs = newFIRSTDATE.Split('/');
                                 if (int.TryParse(newFIRSTDATEs[0], out int _t))
                                 {
-                                    newFIRSTDATE = (int.Parse(newFIRSTDATEs[0]) + 1911).ToString() + newFIRSTDATEs[1] + newFIRSTDATEs[2];
+                                    newFIRSTDATE = (int.Parse(newFIRSTDATEs[0]) + 1911).ToString() + newFIRSTDATEs[1].PadLeft(2, '0') + newFIRSTDATEs[2].PadLeft(2, '0');
                                     dtUpdate = true;
                                 }
                             }
@@ -905,7 +906,7 @@ namespace ImagePro
                             string[] newBIRTHDAYs = newBIRTHDAY.Split('/');
                             if (int.TryParse(newBIRTHDAYs[0], out int _t))
                             {
-                                newBIRTHDAY = (int.Parse(newBIRTHDAYs[0]) + 1911).ToString() + newBIRTHDAYs[1] + newBIRTHDAYs[2];
+                                newBIRTHDAY = (int.Parse(newBIRTHDAYs[0]) + 1911).ToString() + newBIRTHDAYs[1].PadLeft(2, '0') + newBIRTHDAYs[2].PadLeft(2, '0');
                                 dtUpdate = true;
                             }
                         }
@@ -1062,7 +1063,7 @@ namespace ImagePro
                                 if (newREGDATE.Contains("/"))
                                 {
                                     string[] newREGDATEs = newREGDATE.Split('/');
-                                    if (int.TryParse(newREGDATEs[0], out int _t))
+                                    if (newREGDATEs[0].Length <= 3 && int.TryParse(newREGDATEs[0], out int _t))
                                     {
                                         // For example, "110/05/03" becomes "2021/05/03". Unlike
                                         // EMPLOYEE and PATIENT, the slashes are kept here.
