@@ -294,9 +294,8 @@ namespace ImagePro
 
         /// <summary>
         /// Writes a two-sheet trial workbook named SETUP.xlsx into the given folder, and shows
-        /// Excel while it runs. Sheet 1 is renamed SETUP and sheet 2 IDSETUP, so the default new
-        /// workbook must hold at least two sheets, or Worksheets[2] throws and only the catch path
-        /// runs.
+        /// Excel while it runs. Sheet 1 is renamed SETUP and sheet 2 IDSETUP; a second sheet is
+        /// added when the new workbook holds only one.
         /// </summary>
         private void parameter_export(string path)
         {
@@ -308,14 +307,18 @@ namespace ImagePro
             Excel.Application xlApp = new Excel.Application();
             xlApp.Visible = true;
             Excel.Workbook xlWorkBook = xlApp.Workbooks.Add(Type.Missing);
-            Excel.Worksheet xlWorkSheet = new Excel.Worksheet();
-            Excel.Worksheet xlWorkSheet_Database = new Excel.Worksheet();
+            Excel.Worksheet xlWorkSheet = null;
+            Excel.Worksheet xlWorkSheet_Database = null;
 
 
 
             try
             {
                 //// 取得工作表）
+                if (xlWorkBook.Worksheets.Count < 2)
+                {
+                    xlWorkBook.Worksheets.Add(Type.Missing, xlWorkBook.Worksheets[xlWorkBook.Worksheets.Count], Type.Missing, Type.Missing);
+                }
                 xlWorkSheet = xlWorkBook.Worksheets[1];
                 xlWorkSheet_Database = xlWorkBook.Worksheets[2];
 
@@ -501,10 +504,15 @@ namespace ImagePro
                                             // Line breaks inside a value become " - ", so that
                                             // each row stays on one line. For example, "a\r\nb"
                                             // becomes "a - b". CRLF is replaced first so that it
-                                            // yields a single " - " and not two. Commas and quotes
-                                            // are not escaped, so a value that contains a comma
-                                            // moves the fields after it one column to the right.
-                                            sw.Write(dr[i].ToString().Replace("\r\n", " - ").Replace("\r", " - ").Replace("\n", " - "));
+                                            // yields a single " - " and not two. A value that
+                                            // contains a comma or a quote is enclosed in quotes,
+                                            // with its quotes doubled.
+                                            string val = dr[i].ToString().Replace("\r\n", " - ").Replace("\r", " - ").Replace("\n", " - ");
+                                            if (val.Contains(seprt) || val.Contains("\""))
+                                            {
+                                                val = "\"" + val.Replace("\"", "\"\"") + "\"";
+                                            }
+                                            sw.Write(val);
                                         }
                                         if (i < iColCount - 1)
                                         {

@@ -155,7 +155,6 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Dictionary<(int, int), object> values = new Dictionary<(int, int), object>();
         internal const int MaxRows = 1048576, MaxColumns = 16384;
 
-        public Worksheet() { }
         internal Worksheet(Workbook book) { Workbook = book; }
 
         internal Workbook Workbook { get; }
