@@ -26,11 +26,12 @@ namespace ImagePro
                     {
                         string file_input = dlg.FileName;
 
-                        FileStream ifs = new FileStream(file_input, FileMode.Open, FileAccess.Read);
-                        StreamReader sr = new StreamReader(ifs, System.Text.Encoding.UTF8);
+                        using (FileStream ifs = new FileStream(file_input, FileMode.Open, FileAccess.Read))
+                        using (StreamReader sr = new StreamReader(ifs, System.Text.Encoding.UTF8))
                         // The output file is opened in append mode. Each confirmed run adds its
                         // own header and rows after those of earlier runs.
-                        StreamWriter ofs = new StreamWriter(file_input + "(out).csv", true);
+                        using (StreamWriter ofs = new StreamWriter(file_input + "(out).csv", true))
+                        {
 
                         string buffer = "";
 
@@ -207,8 +208,8 @@ namespace ImagePro
 
                             Console.WriteLine("ReadCustomerFile - Total Count = " + index.ToString());
 
-                            // The streams are closed only on these two paths. An exception before
-                            // this point leaves them open.
+                            // The streams are closed here, and are also released when an
+                            // exception leaves the using blocks.
                             ifs.Close();
                             ofs.Close();
 
@@ -225,6 +226,7 @@ namespace ImagePro
                             File.Delete(file_input + "(out).csv");
 
                             FlexibleMessageBox.Show("Database Patient Table Import is cancelled");
+                        }
                         }
                         
 
@@ -558,7 +560,7 @@ String TEL_OFFICE = "", String CMEMO = "", String ADDRESS = "")
         private string GetPhotoSourceCopyPath(string rootPath, string createDate)
         {
             Program.TRACKA();
-            DateTime createDatetime = System.DateTime.Parse(createDate);
+            DateTime createDatetime = System.DateTime.Now;
             if (createDate != "")
             {
                 createDatetime = System.DateTime.Parse(createDate);
