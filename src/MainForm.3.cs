@@ -207,6 +207,23 @@ namespace ImagePro
         {
             Program.TRACKA("MainForm_FormClosing",
                            "D:\\Project\\ImagePro\\SVN1(20220808_NoLoing_FineTune)\\ImagePro\\MainForm.cs", 2089);
+            try
+            {
+                if (e.CloseReason == CloseReason.UserClosing)
+                {
+                    if (!docManager.CloseDocument())
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.TRACKEX(ex,
+                    "MainForm_FormClosing",
+                    "D:\\Project\\ImagePro\\SVN1(20220808_NoLoing_FineTune)\\ImagePro\\MainForm.cs", 2166);
+            }
             int keepLogDays = int.Parse(SystemSettings.SystemParameters.KEEPLOGDAYS);
             delete_log_n_daybefore(keepLogDays);
 
@@ -266,23 +283,6 @@ namespace ImagePro
                 Program.TRACKEX(ex,
                     "MainForm_FormClosing",
                     "D:\\Project\\ImagePro\\SVN1(20220808_NoLoing_FineTune)\\ImagePro\\MainForm.cs", 2150);
-            }
-
-            try
-            {
-                if (e.CloseReason == CloseReason.UserClosing)
-                {
-                    if (!docManager.CloseDocument())
-                    {
-                        e.Cancel = true;
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                Program.TRACKEX(ex,
-                    "MainForm_FormClosing",
-                    "D:\\Project\\ImagePro\\SVN1(20220808_NoLoing_FineTune)\\ImagePro\\MainForm.cs", 2166);
             }
 
 
