@@ -949,7 +949,10 @@ namespace ImagePro
                     {
                         // Both copies pass overwrite = true; without it a repeat backup on the
                         // same day would throw and report failure.
-                        File.Copy(from, toSRC, true);
+                        if (GlobalVar.DirectoryFileExists(SystemSettings.SystemParameters.DefaultDatabaseCopyPath))
+                        {
+                            File.Copy(from, toSRC, true);
+                        }
                         File.Copy(from, tocopy, true);
                     }
                     else
