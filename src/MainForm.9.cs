@@ -413,11 +413,11 @@ namespace ImagePro
                         string CDATE = row_pic["CDATE"].ToString();
                         string CHART_CODE = row_pic["CHART_CODE"].ToString();
 
-                        // A ROC date such as "112/03/05" has 9 characters, while its Gregorian
-                        // form "2023/03/05" has 10. The length limit therefore skips rows that
-                        // were already converted, and running the pass again does not add 1911 a
-                        // second time.
-                        if(CDATE.Length <= 9 && CDATE.Contains("/"))
+                        // A ROC date such as "112/03/05" has a year of at most 3 digits, while
+                        // its Gregorian form "2023/03/05" has a 4-digit year. The year-width check
+                        // therefore skips rows that were already converted, and running the pass
+                        // again does not add 1911 a second time.
+                        if(CDATE.Length <= 9 && CDATE.Contains("/") && CDATE.IndexOf('/') <= 3)
                         {
                             // The row is marked for update before the year is checked. If the
                             // first part is not numeric, the row is still written back with its
