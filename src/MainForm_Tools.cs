@@ -250,6 +250,12 @@ namespace ImagePro
             writer.AutoFlush = true;
         }
 
+        //   Write single character
+        public override void Write(char value)
+        {
+            Write(value.ToString());
+        }
+
         //   Write file
         public override void Write(string value)
         {
