@@ -58,10 +58,6 @@ namespace MySQL_Data
 		}
 		public string GetConnectionString()
 		{
-			_Server = "192.168.0.174";
-			_Database = "beauty";
-			_UserID = "admin";
-			_Password = "<password>";
 			return "server=" + _Server + ";uid=" + _UserID + ";pwd=" + _Password + ";database=" + _Database;
 		}
 
@@ -116,8 +112,10 @@ namespace MySQL_Data
 					return null;
 
 				MySqlCommand cmd = new MySqlCommand(command, _Connection);
-				MySqlDataReader reader = cmd.ExecuteReader();
-				dataTable.Load(reader);
+				using (MySqlDataReader reader = cmd.ExecuteReader())
+				{
+					dataTable.Load(reader);
+				}
 			}
 			catch (Exception ex)
 			{
