@@ -355,12 +355,12 @@ namespace ImagePro
             // 尋覽用按鈕
             this.grdGroups.Enabled = enable;
 
-            // Navigation buttons are set opposite to enable. For browse mode, Initial recomputes
+            // Navigation buttons are always turned off here. For browse mode, Initial recomputes
             // them right after this.
-            this.btnFirst.Enabled = !enable;
-            this.btnPrevious.Enabled = !enable;
-            this.btnNext.Enabled = !enable;
-            this.btnLast.Enabled = !enable;
+            this.btnFirst.Enabled = false;
+            this.btnPrevious.Enabled = false;
+            this.btnNext.Enabled = false;
+            this.btnLast.Enabled = false;
 
             // 動態按鈕
             this.btnInsert.Enabled = enable;
