@@ -409,9 +409,30 @@ namespace ImagePro
             return srce;
         }
 
+        private void DisposeThumbnails()
+        {
+            if (imgArray == null || CreationDateArray == null) return;
+            for (int j = 0; j < imgArray.Length; j++)
+            {
+                Image img = imgArray[j].Image;
+                Font fnt = CreationDateArray[j].Font;
+                imgArray[j].Dispose();
+                CreationDateArray[j].Dispose();
+                if (img != null)
+                {
+                    // The caption font is set in the same step as the picture.
+                    img.Dispose();
+                    fnt.Dispose();
+                }
+            }
+            imgArray = null;
+            CreationDateArray = null;
+        }
+
         private void ShowFolderImages()
         {
             Program.TRACKA("ShowFolderImages", "D:\\Project\\ImagePro\\SVN1(20220808_NoLoing_FineTune)\\ImagePro\\PatientControl.cs", 531);
+            DisposeThumbnails();
             pictureBox1.Controls.Clear();
             pictureBox1.Refresh();
 
@@ -558,6 +579,7 @@ namespace ImagePro
                             // 134 / 30 ≈ 9.47 points.
                             float mywidth = 5 + thumbnailW / 30f;
                             CreationDateArray[i].Font = new Font(fontFam, mywidth, FontStyle.Regular, GraphicsUnit.Point, ((byte)(136)));
+                            fontFam.Dispose();
                             // ClickImage_EventHandler turns the Tag back into an index into
                             // imgTuple. This only works because imgTuple is sorted before these
                             // controls are built, so both share one index order.
