@@ -199,7 +199,7 @@ namespace ImagePro
                 SQLiteCommand sqliteCmd = new SQLiteCommand(command, this._Connection);
                 int i = sqliteCmd.ExecuteNonQuery();
             }
-            catch (System.Data.SqlClient.SqlException ex)
+            catch (Exception ex)
             {
                 Program.TRACKEX(ex);
                 return false;
@@ -257,7 +257,7 @@ namespace ImagePro
         /// </summary>
         public DataTable QuerySchema(string tablename,string columnname)
         {
-            string command = "SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = @tablename AND COLUMN_NAME = @columnname";
+            string command = "SELECT @tablename AS TABLE_NAME, name AS COLUMN_NAME, type AS DATA_TYPE FROM pragma_table_info(@tablename) WHERE name = @columnname";
 
             System.Console.WriteLine("QuerySchema SQL = " + command);
 
@@ -302,7 +302,7 @@ namespace ImagePro
 
         public bool QuerySchemaExist_MSSQL(string tablename, string columnname)
         {
-            string command = "SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = @tablename AND COLUMN_NAME = @columnname";
+            string command = "SELECT @tablename AS TABLE_NAME, name AS COLUMN_NAME, type AS DATA_TYPE FROM pragma_table_info(@tablename) WHERE name = @columnname";
 
             System.Console.WriteLine("QuerySchema SQL = " + command);
 
@@ -357,9 +357,9 @@ namespace ImagePro
         public void read_sql()
         {
             // Retrieve the enumerator instance and then the data.
-            string[] instances =
-            (string[])Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Microsoft SQL Server").GetValue("InstalledInstances");
-            if (instances.Length > 0)
+            Microsoft.Win32.RegistryKey sqlKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Microsoft SQL Server");
+            string[] instances = sqlKey == null ? null : (string[])sqlKey.GetValue("InstalledInstances");
+            if (instances != null && instances.Length > 0)
             {
                 foreach (string element in instances)
                 {
@@ -412,7 +412,7 @@ namespace ImagePro
         public DataTable listTables()
         {
             DataTable table = new DataTable();
-            table = this.Query("SELECT table_name AS Name FROM INFORMATION_SCHEMA.Tables WHERE TABLE_TYPE = 'BASE TABLE' AND TABLE_NAME NOT IN ('Sysdiagrams') ORDER BY table_name");
+            table = this.Query("SELECT name AS Name FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%' AND name NOT IN ('Sysdiagrams') ORDER BY name");
             return table;
         }
 
@@ -423,10 +423,11 @@ namespace ImagePro
 
             string strQuery = "SELECT name FROM " + QuoteIdentifier(TableName);
             columnNames = this.Query(strQuery);
-            // Throws if Query returned null, because Rows is read without a check.
+            // Query may return null, so Rows is read only after a check.
+            if (columnNames != null)
             foreach (DataRow rw in columnNames.Rows)
             {
-                MessageBox.Show(Convert.ToString(rw["Field_1"]));
+                MessageBox.Show(Convert.ToString(rw["name"]));
             }
             return columnNames;
         }
