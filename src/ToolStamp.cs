@@ -70,7 +70,7 @@ namespace ImagePro
             // Position comes from NetRectangle, set during the last mouse move.
             System.Drawing.Point location = new System.Drawing.Point(drawArea.NetRectangle.X, drawArea.NetRectangle.Y);
             int num = drawArea.TheLayers.ActiveLayerIndex;
-            AddNewObject(drawArea, new DrawStamp(location.X, location.Y, endpoint.X - startpoint.X, endpoint.Y - startpoint.Y, (Bitmap)image1.Clone()));
+            AddNewObject(drawArea, new DrawStamp(location.X, location.Y, Math.Abs(endpoint.X - startpoint.X), Math.Abs(endpoint.Y - startpoint.Y), (Bitmap)image1.Clone()));
             ((DrawStamp)drawArea.TheLayers[num].Graphics[0]).TheImage = (Bitmap)image1.Clone();
 
             drawArea.TheLayers[num].Graphics[0].Zoom_self = 1;
