@@ -161,6 +161,7 @@ namespace ImagePro.Users
             decimal total_files = source.GetFiles().Length;
 
             DateTime TimePre = DateTime.Now;
+            bool copy_failed = false;
 
             // Copy each file into the new directory.
             foreach ( System.IO.FileInfo fi in source.GetFiles() )
@@ -209,6 +210,7 @@ namespace ImagePro.Users
                 catch (Exception oEx)
                 {
                     Console.WriteLine("File Copy Exception : " + oEx.Message);
+                    copy_failed = true;
                 }
             }
 
@@ -220,8 +222,12 @@ namespace ImagePro.Users
                 successflag = false;
                 System.IO.DirectoryInfo nextTargetSubDir = target.CreateSubdirectory(diSourceSubDir.Name);
                 CopyAll(diSourceSubDir, nextTargetSubDir);
+                if (!successflag)
+                {
+                    copy_failed = true;
+                }
             }
-            successflag = true;
+            successflag = !copy_failed;
             return true;
         }
 
