@@ -430,7 +430,7 @@ namespace ImagePro.Users
         }
 
         /// <summary>
-        /// successflag ends true only when the top-level call reaches its end. A cancel returns
+        /// successflag ends true only when the top-level call reaches its end with every file copied. A cancel returns
         /// false with it still false.
         /// </summary>
         public bool CopyAll(DirectoryInfo source, DirectoryInfo target)
@@ -444,6 +444,7 @@ namespace ImagePro.Users
             // and capped at total, so 4 files report 50, 75, 100, 100. With no files the loop
             // never runs, so nothing divides by zero.
             decimal i = 1;
+            bool ok = true;
             decimal total = source.GetFiles().Length;
             DateTime startTime = DateTime.Now;
             foreach (FileInfo fi in source.GetFiles())
@@ -484,6 +485,7 @@ namespace ImagePro.Users
                 catch (Exception e)
                 {
                     Console.WriteLine("File Copy Exception : " + e.Message);
+                    ok = false;
                 }
             }
 
@@ -494,11 +496,11 @@ namespace ImagePro.Users
                 // outcome seen by the caller.
                 successflag = false;
                 DirectoryInfo newTargetDir = target.CreateSubdirectory(subSourceDir.Name);
-                CopyAll(subSourceDir, newTargetDir);
+                if (!CopyAll(subSourceDir, newTargetDir)) ok = false;
             }
 
-            successflag = true;
-            return true;
+            successflag = ok;
+            return ok;
         }
 
 
