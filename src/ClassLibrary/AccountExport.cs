@@ -117,7 +117,7 @@ namespace ImagePro.ClassLibrary
                             // A DBNull cell leaves an empty field, and the delimiter is still
                             // written so the columns stay aligned.
                             if (!Convert.IsDBNull(rows[k]))
-                                sw.Write("\"" + rows[k].ToString() + "\"");
+                                sw.Write("\"" + rows[k].ToString().Replace("\"", "\"\"") + "\"");
                             if (k < Count - 1)
                                 sw.Write(DELI);
                         }
