@@ -299,7 +299,7 @@ namespace ImagePro
                 }
                 return true;
             }
-            catch (SqlException ex)
+            catch (Exception ex)
             {
                 Program.TRACKEX(ex, "\n[ERROR]Execute command = " + command);
                 Diconnection();
