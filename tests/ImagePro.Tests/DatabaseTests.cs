@@ -13,13 +13,13 @@ using Xunit;
 namespace ImagePro.Tests
 {
     /// <summary>
-    /// Runs program code that opens modal windows and answers them: a message box with Yes/OK, a folder
+    /// Runs program code that opens modal windows and answers them: a message box with `answer`, a folder
     /// dialog with OK (the path the code preset), a file dialog with `file`; any other form goes to `form`.
     /// Returns what the code wrote to the console (FlexibleMessageBox logs every message there).
     /// </summary>
     internal static class Ui
     {
-        public static string Run(Action action, Func<Form, bool> form = null, string file = null)
+        public static string Run(Action action, Func<Form, bool> form = null, string file = null, DialogResult answer = DialogResult.Yes)
         {
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var log = new StringWriter();
@@ -34,7 +34,7 @@ namespace ImagePro.Tests
                     if (!f.Visible || seen.Contains(f)) continue;
                     if (watch.Elapsed.TotalSeconds > 60) { seen.Add(f); f.DialogResult = DialogResult.Cancel; continue; }
                     string type = f.GetType().FullName;
-                    if (type.Contains("MessageBoxForm") || f.GetType() == typeof(Form)) { seen.Add(f); f.DialogResult = DialogResult.Yes; }
+                    if (type.Contains("MessageBoxForm") || f.GetType() == typeof(Form)) { seen.Add(f); f.DialogResult = answer; }
                     else if (type.Contains("DialogForm") && f.Text.Contains("Folder")) { seen.Add(f); f.DialogResult = DialogResult.OK; }
                     else if (type.Contains("DialogForm"))
                     {
@@ -174,6 +174,13 @@ namespace ImagePro.Tests
             Assert.False(File.Exists(old));
             Assert.True(File.Exists(recent));
             Assert.Contains(GlobalVar.get_msg("資料庫備份作業完成"), log);
+
+            // Without a copy folder the backup folder still gets its copy.
+            File.Delete(Path.Combine(p.DefaultDatabaseBackupPath, name));
+            p.DefaultDatabaseCopyPath = Path.Combine(dir, "nocopy");
+            log = Ui.Run(() => Ui.Menu("muDatabaseBackup_Click"));
+            Assert.True(File.Exists(Path.Combine(p.DefaultDatabaseBackupPath, name)));
+            Assert.DoesNotContain(GlobalVar.get_msg("資料庫備份作業失敗"), log);
         }
 
         [Fact]

@@ -64,6 +64,8 @@ namespace ImagePro.Tests
                 Ui.Run(() =>
                 {
                     Tsb(f, "btnUpdate");
+                    // While editing, no other group can be loaded over the typed values.
+                    Assert.False(Ui.Field<ToolStripButton>(f, "btnNext").Enabled);
                     Ui.Field<TextBox>(f, "txtDATA").Text = "8.0";
                     Tsb(f, "btnSave");
                 });

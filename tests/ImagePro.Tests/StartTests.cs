@@ -97,4 +97,20 @@ public class StartTests : IDisposable
             Assert.True(Ui.Field<Control>(tip, "tooltip_window").Visible);
         }
     }
+
+    [Fact]
+    public void Exit_WithUnsavedMarks_CancelKeepsTheWindowOpen()
+    {
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CONFIG.ini"), Path.Combine(folder, "CONFIG.ini"));
+        Assert.True(ConfigForm.Start(folder));
+        using (var main = new MainForm())
+        {
+            Ui.Run(() => { main.Show(); Application.DoEvents(); });
+            Ui.Field<DocToolkit.DocManager>(main, "docManager").Dirty = true;
+            string log = Ui.Run(() => typeof(MainForm).GetMethod("muExit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty }), answer: DialogResult.Cancel);
+            Assert.Contains("MainForm_FormClosing", log);
+            Assert.True(main.Visible);
+            Assert.DoesNotContain("InsertLOGINLIST", log);
+        }
+    }
 }
