@@ -37,6 +37,6 @@ namespace Ookii.Dialogs
 
 namespace Ookii.Dialogs.WinForms
 {
-    // MainForm.17.cs imports this namespace (the newer Ookii package) without using a type from it.
+    // MainForm.Fields.cs imports this namespace (the newer Ookii package) without using a type from it.
     internal static class NamespaceMarker { }
 }

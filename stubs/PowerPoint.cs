@@ -274,7 +274,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    // Types named by MainForm.15.cs's (unsubscribed) PowerPoint event handlers.
+    // Types named by MainForm.ExcelAndTransfers.cs's (unsubscribed) PowerPoint event handlers.
     public class Selection { }
     public class SlideRange { }
     public class DocumentWindow { }
