@@ -12,8 +12,8 @@ using Presentation = Microsoft.Office.Interop.PowerPoint.Presentation;
 using Xunit;
 
 /// <summary>
-/// The output jobs through the main window: PPT輸出, the 4:3 / 16:9 window ratio (J14) and the
-/// 產品 demos and ad buttons (J15).
+/// The output jobs through the main window: PPT輸出, the 4:3 / 16:9 window ratio and the
+/// 產品 demos and ad buttons.
 /// </summary>
 public class OutputTests
 {

@@ -12,7 +12,7 @@ using Xunit;
 
 /// <summary>
 /// The photos on screen, through the main window as the program shows it: the photo browser, the
-/// panes, the view keys and the snapshot (J04-J07, J13).
+/// panes, the view keys and the snapshot.
 /// </summary>
 public class ViewTests
 {
