@@ -20,16 +20,15 @@ namespace ImagePro
             try
             {
                 GlobalVar.ppt_on=true;
-                pnlImageBody.Invalidate();   
+                pnlImageBody.Refresh();   
                 // Math.Abs(map_type) is the number of draw areas on screen, so 2 and -2 both
                 // repaint two areas and 1 repaints one.
                 for (int i = 0; i < Math.Abs(map_type); i++)
                 {
-                    Drawarea_List[i].Invalidate();
+                    Drawarea_List[i].Refresh();
                 }
-                // The screen is copied, not the controls, so the repaint queued by the Invalidate
-                // calls has to land first; this pause gives it time, or the capture shows the view
-                // drawn without ppt_on set.
+                // The screen is copied, not the controls, so the repaint has to land first:
+                // Refresh paints at once, as a sleeping UI thread paints nothing.
                 Thread.Sleep(200);
                 Bitmap startBitmap = new Bitmap(Convert.ToInt32(pnlImageBody.Width), Convert.ToInt32(pnlImageBody.Height), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 Graphics g;
@@ -107,6 +106,7 @@ namespace ImagePro
                         string filenamePath_A_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg");
                         croppedImage.Save(filenamePath_A_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
 
+                        originalImage.Dispose();
                         originalImage = new Bitmap(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B.jpg"));
                         newWidth = originalImage.Width - newX - fixWidth;
                         newHeight = originalImage.Height - newY - fixHeight;
@@ -170,6 +170,7 @@ namespace ImagePro
                         image2.Dispose();
                         combinedImage.Dispose();
                         resizedImage.Dispose();
+                        imageMerge1_fixed.Dispose();
 
                         //AD
                         string filenamePath_A_ad = GlobalVar.UnixPath(Path.GetDirectoryName(Application.ExecutablePath) + "\\ad_image\\ad.jpg");
@@ -248,6 +249,7 @@ namespace ImagePro
                         string filenamePath_A_fixed = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_A-Fixed.jpg");
                         croppedImage.Save(filenamePath_A_fixed, System.Drawing.Imaging.ImageFormat.Jpeg);
 
+                        originalImage.Dispose();
                         originalImage = new Bitmap(GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_B.jpg"));
                         newWidth = originalImage.Width - newX - fixWidth;
                         newHeight = originalImage.Height - newY - fixHeight;
@@ -310,7 +312,7 @@ namespace ImagePro
                         }
                         string filenamePath_Merge_fixed43 = GlobalVar.UnixPath(tempDirectory + "\\" + imageprofilename + "_Merge-Fixed_43.jpg");
                         resizedImage.Save(filenamePath_Merge_fixed43, System.Drawing.Imaging.ImageFormat.Jpeg);
-                        
+                        imageMerge1_fixed.Dispose();
 
                         //AD
                         string filenamePath_A_ad = GlobalVar.UnixPath(Path.GetDirectoryName(Application.ExecutablePath)+ "\\ad_image\\ad.jpg"); 
@@ -338,7 +340,7 @@ namespace ImagePro
                         using (Graphics g1 = Graphics.FromImage(resizedImage2_merge))
                         {
                             g1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                            g1.DrawImage(image2_merge, 0, 0);
+                            g1.DrawImage(image2_merge, 0, 0, newWidth, targetHeight);
                         }
 
                         Bitmap FULL_Merge_AD = new Bitmap(resizedImage1_ad.Width + resizedImage2_merge.Width + resizedImage1_ad.Width, targetHeight);
@@ -361,7 +363,7 @@ namespace ImagePro
                 }
                 
             }
-            catch (System.ObjectDisposedException ex)
+            catch (Exception ex)
             {
                 Console.WriteLine("Caught: {0}", ex.Message);
             }

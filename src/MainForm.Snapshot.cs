@@ -367,6 +367,7 @@ namespace ImagePro
 
 
 
+                            image.Dispose();
                             image = new Bitmap(folderPath + Path.DirectorySeparatorChar + filename + "_B.jpg");
                             //裁切的X座標
                             image_left = 4;
@@ -445,9 +446,9 @@ namespace ImagePro
                             string imagePath_ad = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ad_image", "ad.jpg");
 
 
-                            // The banner is read from ad_image\ad.jpg beside the executable. Only
-                            // ObjectDisposedException is caught below, so a missing or unreadable
-                            // banner, or a failed write, propagates out of the handler.
+                            // The banner is read from ad_image\ad.jpg beside the executable. A
+                            // missing or unreadable banner, or a failed write, ends the export
+                            // below, which then leaves output mode as usual.
                             string imagePathAD = folderPath + Path.DirectorySeparatorChar + filename + "_Merge-Fixed.jpg";
                             Image imgA = System.Drawing.Image.FromFile(imagePath_ad);
                             Image imgB = System.Drawing.Image.FromFile(imagePathAD);
@@ -568,6 +569,7 @@ namespace ImagePro
                             bImage.Save(savePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
 
+                            image.Dispose();
                             image = new Bitmap(folderPath + Path.DirectorySeparatorChar + filename + "_B.jpg");
 
                             image_width = image.Width - image_left - image_right;
@@ -702,9 +704,10 @@ namespace ImagePro
 
                 fdb.Dispose();
             }
-            catch (ObjectDisposedException ode)
+            catch (Exception ode)
             {
                 Console.WriteLine("Caught: {0}", ode.Message);
+                fdb.Dispose();
             }
 
 

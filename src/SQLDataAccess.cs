@@ -540,7 +540,7 @@ namespace ImagePro
         {
             try
             {
-                using (var cmd = new SqlCommand("InsertTable"))
+                using (var cmd = new SqlCommand("InsertTable", _Connection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
 
@@ -635,7 +635,7 @@ namespace ImagePro
 
             foreach (DataRow ff in AllColumns.Rows)
             {
-                MessageBox.Show(Convert.ToString(ff["Field_1"]));
+                MessageBox.Show(Convert.ToString(ff["name"]));
             }
             return AllColumns;
         }

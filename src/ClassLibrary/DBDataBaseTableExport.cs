@@ -91,9 +91,8 @@ namespace ImagePro.ClassLibrary
                 // Quoting the name and doubling any embedded double quote keeps it a single
                 // identifier: my"t becomes "my""t".
                 String sqlCommand = "SELECT * FROM \"" + tablename.Replace("\"", "\"\"") + "\"";
-                // The source file is always SERVERPATH\DATABASE.db; txtDatabase only appears in
-                // the report text.
-                String DataBasefilename = SystemSettings.SystemParameters.SERVERPATH + "\\" + SystemSettings.SystemParameters.DATABASE + ".db";
+                // The source is the file chosen with the file button, else SERVERPATH\DATABASE.db.
+                String DataBasefilename = txtDatabase.Text != SystemSettings.SystemParameters.DATABASE ? txtDatabase.Text : SystemSettings.SystemParameters.SERVERPATH + "\\" + SystemSettings.SystemParameters.DATABASE + ".db";
                 String connectionString = "Data Source=" + DataBasefilename + ";Version=3;New=False;Compress=True;";
                 using (DataTable DDT = GlobalVar.sqlDataAccess.Query_SQLITE(connectionString, sqlCommand))
                 {
@@ -165,7 +164,7 @@ namespace ImagePro.ClassLibrary
             if (fDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 txtDatabase.Text = fDlg.FileName;
-                DataTable dt = GlobalVar.sqlDataAccess.listTables_SQLITE();
+                DataTable dt = GlobalVar.sqlDataAccess.Query_SQLITE("Data Source=" + txtDatabase.Text + ";Version=3;New=False;Compress=True;", "SELECT name FROM sqlite_master WHERE type='table' ORDER BY NAME");
                 // Names are added to the existing items, so tables listed earlier stay in the
                 // list.
                 foreach (DataRow row in dt.Rows)

@@ -77,9 +77,8 @@ namespace ImagePro.ClassLibrary
 
 
         /// <summary>
-        /// Replaces every row of the table with the file's rows. The delete is committed before any
-        /// insert, so a failure partway leaves the table holding only the rows inserted before that
-        /// failure.
+        /// Replaces every row of the table with the file's rows. The delete and the inserts commit
+        /// together, so a failure partway leaves the table as it was.
         /// </summary>
         public void TableImport(string tablename, string filename)
         {
@@ -134,16 +133,12 @@ namespace ImagePro.ClassLibrary
                                             {
                                                 Delinsertsql.ExecuteNonQuery();
                                             }
-                                            tr.Commit();
-                                        }
 
 
 
-                                        // Each row commits in its own transaction, so rows
-                                        // inserted before a failing row stay in the table.
-                                        for (int i = 0; i < ddt.Rows.Count; i++)
-                                        {
-                                            using (System.Data.SQLite.SQLiteTransaction tr = conn.BeginTransaction())
+                                            // The rows commit with the delete, so a failing row
+                                            // rolls the whole import back.
+                                            for (int i = 0; i < ddt.Rows.Count; i++)
                                             {
                                                 //The insert sql command
                                                 string command = "INSERT INTO " + quotedTable + " VALUES (";
@@ -167,8 +162,8 @@ namespace ImagePro.ClassLibrary
                                                     }
                                                     insertsql.ExecuteNonQuery();
                                                 }
-                                                tr.Commit();
                                             }
+                                            tr.Commit();
                                         }
 
                                         conn.Close();

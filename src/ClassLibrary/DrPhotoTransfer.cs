@@ -443,11 +443,11 @@ namespace ImagePro.ClassLibrary
                 t1 = DateTime.Now;
 
                 // 資料庫連接字串
-                mssql_connectstring_master = "server=" + txtMSSQLServer.Text + @";database=master;User Id=admin;Password=YOUR_DB_PASSWORD;MultipleActiveResultSets=True;";
+                mssql_connectstring_master = "server=" + txtMSSQLServer.Text + @";database=master;User Id=" + SystemParameters.USERID + ";Password=" + SystemParameters.PASSWORD + ";MultipleActiveResultSets=True;";
                 // Doubling ']' keeps the name a valid bracket-quoted identifier. For example, a]b
                 // becomes [a]]b].
                 cmd = @"CREATE DATABASE [" + txtImageProDatabase.Text.Replace("]", "]]") + "]";
-                mssql_connectstring = "server=" + txtMSSQLServer.Text + @";database=" + txtImageProDatabase.Text + ";User Id=admin;Password=YOUR_DB_PASSWORD;MultipleActiveResultSets=True;";
+                mssql_connectstring = "server=" + txtMSSQLServer.Text + @";database=" + txtImageProDatabase.Text + ";User Id=" + SystemParameters.USERID + ";Password=" + SystemParameters.PASSWORD + ";MultipleActiveResultSets=True;";
 
                 // 資料庫結構 SQL 命令                
                 string ImagePro = Resources.ImagePro2;
@@ -496,7 +496,7 @@ namespace ImagePro.ClassLibrary
                 }
 
                 //------------------------------------DrPhoto --> ImagePro-----------------------
-                string mssql_drphoto_connectstring = "server=" + txtMSSQLServer.Text + ";database=" + txtDrPhotoDatabase.Text + ";User Id=admin;Password=YOUR_DB_PASSWORD;MultipleActiveResultSets=True;";
+                string mssql_drphoto_connectstring = "server=" + txtMSSQLServer.Text + ";database=" + txtDrPhotoDatabase.Text + ";User Id=" + SystemParameters.USERID + ";Password=" + SystemParameters.PASSWORD + ";MultipleActiveResultSets=True;";
 
                 string errMsg = "";
 
@@ -658,7 +658,7 @@ namespace ImagePro.ClassLibrary
         {
             try
             {
-                string connect_string2 = "server=" + ServerNmae + ";database=" + DatabaeName + ";User Id=admin;Password=YOUR_DB_PASSWORD;MultipleActiveResultSets=True;";
+                string connect_string2 = "server=" + ServerNmae + ";database=" + DatabaeName + ";User Id=" + SystemParameters.USERID + ";Password=" + SystemParameters.PASSWORD + ";MultipleActiveResultSets=True;";
                 //取得所有資料
                 string SQL1 = "SELECT * FROM [" + TableName.Replace("]", "]]") + "]";
                 return MSSQL_Query(connect_string2, SQL1);
@@ -677,7 +677,7 @@ namespace ImagePro.ClassLibrary
         {
             try
             {
-                string connect_string2 = "server=" + ServerName + ";database=" + DatabaeName + ";User Id=admin;Password=YOUR_DB_PASSWORD;MultipleActiveResultSets=True;";
+                string connect_string2 = "server=" + ServerName + ";database=" + DatabaeName + ";User Id=" + SystemParameters.USERID + ";Password=" + SystemParameters.PASSWORD + ";MultipleActiveResultSets=True;";
                 DataTable table;
                 //取得 MSSQL 的所有欄位
                 string SQL1 = @"SELECT table_name AS Name FROM INFORMATION_SCHEMA.Tables WHERE TABLE_TYPE = 'BASE TABLE' AND TABLE_NAME NOT IN ('Sysdiagrams') ORDER BY table_name";
@@ -738,7 +738,7 @@ namespace ImagePro.ClassLibrary
         {
             try
             {
-                string connect_string = "server=" + txtMSSQLServer.Text + ";database=" + databaseName + ";User Id=admin;Password=YOUR_DB_PASSWORD;MultipleActiveResultSets=True;";
+                string connect_string = "server=" + txtMSSQLServer.Text + ";database=" + databaseName + ";User Id=" + SystemParameters.USERID + ";Password=" + SystemParameters.PASSWORD + ";MultipleActiveResultSets=True;";
                 string strSql = "select count(*) from master.dbo.sysdatabases where name=@database";
                 // This connects to the database being checked rather than to master. If that
                 // database is missing, Open fails and the catch returns false. So false means
@@ -816,7 +816,7 @@ namespace ImagePro.ClassLibrary
             if (e.KeyCode == Keys.Return)
             {
                 cbxTableSelect.Items.Clear();
-                string mssql_drphoto_connectstring = "server=" + txtMSSQLServer.Text + ";database=" + txtImageProDatabase.Text + ";User Id=admin;Password=YOUR_DB_PASSWORD;MultipleActiveResultSets=True;";
+                string mssql_drphoto_connectstring = "server=" + txtMSSQLServer.Text + ";database=" + txtImageProDatabase.Text + ";User Id=" + SystemParameters.USERID + ";Password=" + SystemParameters.PASSWORD + ";MultipleActiveResultSets=True;";
                 //ex Query MSSQL Tables from MSSQL
                 string sql = @"SELECT table_name AS Name FROM INFORMATION_SCHEMA.Tables WHERE TABLE_TYPE = 'BASE TABLE' AND TABLE_NAME NOT IN ('Sysdiagrams') ORDER BY table_name";
                 DataTable dt = MSSQL_Query(mssql_drphoto_connectstring, sql);

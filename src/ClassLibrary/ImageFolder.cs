@@ -609,6 +609,14 @@ namespace ClassLibrary
 
             try
             {
+                // The earlier listing's thumbnails and captions are released with their bitmaps
+                // and fonts; a caption's font is set together with its picture.
+                for (int j = 0; imgArray != null && j < imgArray.Length; j++)
+                {
+                    if (imgArray[j].Image != null) { imgArray[j].Image.Dispose(); CreationDateArray[j].Font.Dispose(); }
+                    imgArray[j].Dispose();
+                    CreationDateArray[j].Dispose();
+                }
                 pictureBox.Controls.Clear();
                 pictureBox.Refresh();
 
@@ -642,8 +650,7 @@ namespace ClassLibrary
                 pictureBox.Size = new Size(pnlContainer.Width - cHeight, pnlContainer.Height);
 
                 Console.WriteLine("NumOfFiles = {0}", NumOfFiles.ToString());
-                // AddControls replaces both control arrays, so controls from an earlier listing
-                // are no longer referenced here.
+                // AddControls replaces both control arrays; the earlier ones were released above.
                 AddControls(NumOfFiles); // add control by file numbers
 
                 for (int index = 0; index < NumOfFiles; index++)

@@ -227,31 +227,50 @@ namespace ImagePro.Tests
         public void SQLiteTableExport_ThenImport_RestoresTheTable()
         {
             string dir = TestDb.Create();
-            Ui.Run(() => Ui.Menu("muDBDatabaseTableExport_Click"), f =>
+            // Another database file, chosen with the file button, is the one listed and exported.
+            string other = Path.Combine(dir, "other.db");
+            File.Copy(TestDb.File, other);
+            using (var c = new SQLiteConnection("Data Source=" + other))
+            {
+                c.Open();
+                new SQLiteCommand("CREATE TABLE OTHER (X TEXT); INSERT INTO OTHER VALUES ('from other');", c).ExecuteNonQuery();
+            }
+            Func<string, string, string> export = (table, file) => Ui.Run(() => Ui.Menu("muDBDatabaseTableExport_Click"), f =>
             {
                 if (!(f is ImagePro.ClassLibrary.DBDataBaseTableExport)) return false;
-                Ui.Field<ComboBox>(f, "cbxTableSelect").SelectedItem = "ID_INDEX";
+                if (file != null) Ui.Click(f, "btnDBDatabaseFile");
+                Ui.Field<ComboBox>(f, "cbxTableSelect").SelectedItem = table;
                 Ui.Field<TextBox>(f, "txtSavePath").Text = dir;
                 Ui.Click(f, "btnOK");
                 f.Close();
                 return true;
-            });
+            }, file);
+            export("ID_INDEX", null);
+            export("OTHER", other);
+            Assert.Contains("from other", File.ReadAllText(Directory.GetFiles(dir, "OTHER_*(out).csv").Single()));
             string csv = Directory.GetFiles(dir, "ID_INDEX_*(out).csv").Single();
             TestDb.Exec("DELETE FROM ID_INDEX; INSERT INTO ID_INDEX VALUES ('X', 'other');");
 
-            string log = Ui.Run(() => Ui.Menu("muDBDatabaseTableImport_Click"), f =>
+            Func<string, string> import = file => Ui.Run(() => Ui.Menu("muDBDatabaseTableImport_Click"), f =>
             {
                 if (!(f is ImagePro.ClassLibrary.DBDataBaseTableImport)) return false;
                 Ui.Field<ComboBox>(f, "cbxTableSelect").SelectedItem = "ID_INDEX";
-                Ui.Field<TextBox>(f, "txtImportFile").Text = csv;
+                Ui.Field<TextBox>(f, "txtImportFile").Text = file;
                 Ui.Click(f, "btnOK");
                 f.Close();
                 return true;
             });
+            string log = import(csv);
 
             Assert.Contains("is success", log);
             DataTable t = TestDb.Query("SELECT CCODE, CNAME FROM ID_INDEX ORDER BY CCODE");
             Assert.Equal(new[] { "A:臉部", "B:手部" }, t.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]).ToArray());
+
+            // Rows that do not fit the table: the import fails and the table keeps its rows.
+            string d = SystemSettings.SystemParameters.FileDelimiter, wrong = Path.Combine(dir, "wrong.csv");
+            File.WriteAllText(wrong, "CCODE" + d + "CNAME" + d + "EXTRA\nC" + d + "x" + d + "y\n");
+            Assert.Contains("IMPORT FAIL", import(wrong));
+            Assert.Equal(2, TestDb.Count("ID_INDEX"));
         }
 
         [Fact]

@@ -57,6 +57,19 @@ public class OutputTests
         {
             using (var ad = new Bitmap(300, 600)) ad.Save(Path.Combine(adDir, "ad.jpg"), ImageFormat.Jpeg);
             PPT_TwoClicks(temp);
+
+            // Top and bottom under a banner lower than the join: the join is scaled to the banner's height, not cut.
+            using (var ad = new Bitmap(300, 60)) ad.Save(Path.Combine(adDir, "ad.jpg"), ImageFormat.Jpeg);
+            typeof(MainForm).GetMethod("split_window", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { -2 });
+            form.Next_form_no = 1;
+            form.Image_Click_from_PB(Path.Combine(Dir, "DarkGreen.jpg"));
+            form.Image_Click_from_PB(Path.Combine(Dir, "SteelBlue.jpg"));
+            Ui.Run(() => Call("tsbPPT_Click"));
+            using (var m = new Bitmap(Path.Combine(temp, "Imagepro_Merge-AD-Fixed.jpg")))
+            {
+                Color lower = m.GetPixel(m.Width / 2, m.Height * 3 / 4);   // between the banners: the lower pane
+                Assert.True(lower.B > lower.G, lower.ToString());
+            }
         }
         finally
         {

@@ -255,6 +255,10 @@ public class ViewTests
         }
         Assert.Equal("False", GlobalVar.Flag_Output_Mode);
 
+        Call(form, "split_window", 2);                                         // no banner: the export stops, output mode ends
+        Ui.Run(() => Call(form, "SaveAsImage_Click", null, EventArgs.Empty));
+        Assert.Equal("False", GlobalVar.Flag_Output_Mode);
+
         Call(form, "split_window", 1);                                         // one pane: its one file stays
         foreach (string f in Directory.GetFiles(outDir)) File.Delete(f);
         Ui.Run(() => Call(form, "SaveAsImage_Click", null, EventArgs.Empty));
